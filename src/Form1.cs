@@ -13,6 +13,194 @@ namespace MyMavCaliTool
 {
     public partial class Form1 : Form
     {
+        /// <summary>
+        /// False when the program was started with -full, for the detailed log.
+        /// </summary>
+        public static bool MINIMIZE;
+
+        private bool detailedLog;
+        private bool stopPrograms;
+        // 0 disconnected, 1 connecting, 2 connected, 3 disconnecting.
+        private int connectionState;
+        private long bytesReceived;
+        private long bytesSent;
+        private UsbDevice MyUsbDevice;
+        private UsbEndpointReader reader;
+        private UsbEndpointWriter writer;
+        // Both are read in busy loops on other threads.
+        private volatile byte[] dataWeWaitingFor;
+        private volatile byte[] dataWeReceived;
+        private DateTime LastDataEventDate = DateTime.Now;
+        private bool deviceListContainsMI04;
+        private string lastGeneratedPacketFileName = "lastGeneratedPacket.txt";
+
+        private string TxDataFormat
+        {
+            get { return comboBoxTxDataFormat.Text; }
+        }
+
+        public Form1()
+        {
+            InitializeComponent();
+            detailedLog = !MINIMIZE;
+
+            foreach (ReadEndpointID id in Enum.GetValues(typeof(ReadEndpointID)))
+                comboBoxEpRead.Items.Add(id);
+            foreach (WriteEndpointID id in Enum.GetValues(typeof(WriteEndpointID)))
+                comboBoxEpWrite.Items.Add(id);
+            comboBoxEpRead.SelectedItem = ReadEndpointID.Ep05;
+            comboBoxEpWrite.SelectedItem = WriteEndpointID.Ep05;
+
+            for (int i = 0; i < DUML.devTypes.Length; i++)
+            {
+                string devType = "0x" + getStringFromBytes((byte)i, "HEX") + "|" + DUML.devTypes[i];
+                comboBoxPacketGeneratorSenderType.Items.Add(devType);
+                comboBoxPacketGeneratorReceiverType.Items.Add(devType);
+            }
+            comboBoxPacketGeneratorPacketType.Items.AddRange(DUML.packetTypes);
+            comboBoxPacketGeneratorACK.Items.AddRange(DUML.ackTypes);
+            comboBoxPacketGeneratorEncryption.Items.AddRange(DUML.encriptionTypes);
+            foreach (string[] cmdSet in DUML.cmdSets)
+                comboBoxPacketGeneratorCmdSet.Items.Add(cmdSet[0]);
+
+            // PC to gimbal, request, ACK after exec, no encryption, gimbal command set.
+            comboBoxPacketGeneratorSenderType.SelectedIndex = 0x0A;
+            comboBoxPacketGeneratorReceiverType.SelectedIndex = 0x04;
+            comboBoxPacketGeneratorPacketType.SelectedIndex = 0;
+            comboBoxPacketGeneratorACK.SelectedIndex = 2;
+            comboBoxPacketGeneratorEncryption.SelectedIndex = 0;
+            comboBoxPacketGeneratorCmdSet.SelectedIndex = 2;
+        }
+
+        /// <summary>
+        /// Appends the text and a line break to the log from any thread and returns the text.
+        /// </summary>
+        private string log(string text)
+        {
+            if (richTextBox1.InvokeRequired)
+            {
+                richTextBox1.Invoke((MethodInvoker)delegate () {
+                    log(text);
+                });
+                return text;
+            }
+            richTextBox1.AppendText(text + "\n");
+            richTextBox1.SelectionStart = richTextBox1.TextLength;
+            richTextBox1.ScrollToCaret();
+            return text;
+        }
+
+        private string getStringFromBytes(byte data, string format)
+        {
+            return getStringFromBytes(new byte[] { data }, format);
+        }
+
+        /// <summary>
+        /// HEX: two upper-case digits a byte, single spaces; ASCII: the printable bytes only; UTF8;
+        /// BIN: eight digits a byte, single spaces; NUMBERS: decimal values, comma and space.
+        /// </summary>
+        private string getStringFromBytes(byte[] data, string format)
+        {
+            switch (format)
+            {
+                case "HEX":
+                    return BitConverter.ToString(data).Replace("-", " ");
+                case "ASCII":
+                    return new string(data.Where(b => b >= 0x20 && b < 0x7F).Select(b => (char)b).ToArray());
+                case "UTF8":
+                    return Encoding.UTF8.GetString(data);
+                case "BIN":
+                    return bytesToBinaryString(data);
+                case "NUMBERS":
+                    return string.Join(", ", data);
+                default:
+                    throw new Exception("Unknown data format: " + format);
+            }
+        }
+
+        private byte[] getBytesFromString(string text, string format)
+        {
+            switch (format)
+            {
+                case "HEX":
+                    return StringToByteArrayFastest(text);
+                case "ASCII":
+                    return Encoding.ASCII.GetBytes(text);
+                case "UTF8":
+                    return Encoding.UTF8.GetBytes(text);
+                case "BIN":
+                    // Separators between the groups of eight digits are dropped first.
+                    string digits = new string(text.Where(c => !char.IsWhiteSpace(c) && c != ',').ToArray());
+                    if (digits.Length % 8 != 0)
+                        throw new Exception("BIN needs eight digits a byte");
+                    return Enumerable.Range(0, digits.Length / 8).Select(i => Convert.ToByte(digits.Substring(i * 8, 8), 2)).ToArray();
+                case "NUMBERS":
+                    return text.Split(new[] { ',', '.', '-', ';', ' ', '\t', '\r', '\n' }, StringSplitOptions.RemoveEmptyEntries).Select(byte.Parse).ToArray();
+                default:
+                    throw new Exception("Unknown data format: " + format);
+            }
+        }
+
+        private string asciiFromBytes(byte[] data)
+        {
+            return new string(data.Select(b => b >= 0x20 && b < 0x7F ? (char)b : '.').ToArray());
+        }
+
+        private string bytesToBinaryString(byte[] data)
+        {
+            return string.Join(" ", data.Select(b => Convert.ToString(b, 2).PadLeft(8, '0')));
+        }
+
+        /// <summary>
+        /// True when data starts with the expected bytes.
+        /// </summary>
+        private bool compare(byte[] data, byte[] expected)
+        {
+            return data != null && data.Length >= expected.Length && data.Take(expected.Length).SequenceEqual(expected);
+        }
+
+        /// <summary>
+        /// The reader's handler: each call is one received transfer.
+        /// </summary>
+        private void OnRxEndPointData(object sender, EndpointDataEventArgs e)
+        {
+            byte[] data = e.Buffer.Take(e.Count).ToArray();
+            bytesReceived += e.Count;
+            updateDataCounters();
+            LastDataEventDate = DateTime.Now;
+            // Stored before the wait is ended, so sendAndReceive returns this packet.
+            dataWeReceived = data;
+            byte[] expected = dataWeWaitingFor;
+            if (expected != null && compare(data, expected))
+            {
+                dataWeWaitingFor = null;
+            }
+            try
+            {
+                if (logAllData.Checked)
+                {
+                    byte[] filter = getBytesFromString(textBoxRxFilter.Text, "HEX");
+                    if (Enumerable.Range(0, Math.Max(0, data.Length - filter.Length + 1)).Any(i => compare(data.Skip(i).ToArray(), filter)))
+                    {
+                        log("Received: " + getStringFromBytes(data, comboBoxRxDataFormat.Text));
+                        if (checkBoxReceiveShowAsASCII.Checked)
+                        {
+                            log("Received as ASCII: " + getStringFromBytes(data, "ASCII"));
+                        }
+                    }
+                }
+            }
+            catch (Exception exc)
+            {
+                log("Error receiving: " + exc.Message);
+            }
+            string decoded = decodeRxMessages(data);
+            if (decoded != null)
+            {
+                log(decoded);
+            }
+        }
+
         private void updateDataCounters()
         {
             // Counters are updated from worker threads, so the update is marshalled onto the UI
@@ -165,7 +353,7 @@ namespace MyMavCaliTool
         /// <param name="dataToSend"></param>
         /// <param name="dataToReceive">if null then not waiting for any data</param>
         /// <returns></returns>
-        private byte[] sendAndReceive(byte[] dataToSend, byte[] dataToReceive)
+        private byte[] sendAndReceive(byte[] dataToSend, byte[] dataToReceive = null)
         {
             // Returns null when not connected, on write failure, on timeout or on cancel, so
             // callers must null-check before reading the reply.
@@ -830,7 +1018,7 @@ namespace MyMavCaliTool
             if ((ModifierKeys & Keys.Shift) != 0)
             {
                 // Holding Shift starts a new instance with "-full" before this one exits.
-                Process.Start(Process.GetCurrentProcess().MainModule.FileName, "-full");
+                Process.Start(Application.ExecutablePath, "-full");
             }
             Application.Exit();
         }
