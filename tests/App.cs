@@ -5,6 +5,7 @@ using System.Threading;
 using System.Windows.Forms;
 using LibUsbDotNet;
 using MyMavCaliTool;
+using StandInDevices;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -20,8 +21,12 @@ namespace DumlUsbTool.Tests
         public readonly Form1 Form;
         private readonly Thread ui;
 
+        /// <summary>
+        /// Powers the stand-in drone on and starts the program with these arguments.
+        /// </summary>
         public App(params string[] args)
         {
+            StandInDrone.Attach();
             ui = new Thread(() => Program.Main(args));
             ui.SetApartmentState(ApartmentState.STA);
             ui.Start();
@@ -76,17 +81,62 @@ namespace DumlUsbTool.Tests
         /// </summary>
         public string WaitLog(string text, int seconds = 10)
         {
-            string log = "";
-            return Until(() => (log = Log).Contains(text) ? log : null, seconds, "\"" + text + "\" in the log:\n" + log);
+            Until(() => Log.Contains(text) ? "" : null, seconds, null);
+            string log = Log;
+            Assert.Contains(text, log);
+            return log;
+        }
+
+        public int Count(string text)
+        {
+            return System.Text.RegularExpressions.Regex.Matches(Log, System.Text.RegularExpressions.Regex.Escape(text)).Count;
         }
 
         /// <summary>
-        /// Closes the open window with this title, waiting for it first.
+        /// Waits until the log holds the text this many times.
+        /// </summary>
+        public void WaitCount(string text, int count, int seconds = 10)
+        {
+            Until(() => Count(text) >= count ? "" : null, seconds, null);
+            Assert.True(Count(text) >= count, count + " times \"" + text + "\" in the log:\n" + Log);
+        }
+
+        public void WaitText(string control, string text, int seconds = 10)
+        {
+            Until(() => Text(control) == text ? "" : null, seconds, control + " to show " + text);
+        }
+
+        public void Connect()
+        {
+            Click("buttonReadList");
+            Click("buttonConnect");
+            WaitText("labelConnected", "Connected");
+        }
+
+        /// <summary>
+        /// Waits until the drone is back on the bus after a reboot.
+        /// </summary>
+        public static void WaitDrone()
+        {
+            Until(() => UsbDevice.AllDevices.Count == 2 ? "" : null, 10, "the drone to come back");
+        }
+
+        /// <summary>
+        /// Closes the window with this title once it shows, and waits until it is gone.
         /// </summary>
         public void CloseWindow(string title, int seconds = 10)
         {
-            Form window = Until(() => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == title && f.IsHandleCreated), seconds, "window " + title);
-            window.Invoke((Action)window.Close);
+            Func<Form> find = () => Application.OpenForms.Cast<Form>().FirstOrDefault(f => f.Text == title && f.Visible);
+            Until(find, seconds, "window " + title);
+            Until(() =>
+            {
+                Form window = find();
+                if (window == null)
+                    return "";
+                window.BeginInvoke((Action)window.Close);
+                Thread.Sleep(200);
+                return null;
+            }, seconds, "window " + title + " to close");
         }
 
         public static T Until<T>(Func<T> probe, int seconds, string what) where T : class
@@ -100,7 +150,8 @@ namespace DumlUsbTool.Tests
                 Thread.Sleep(100);
             }
             T last = probe();
-            Assert.True(last != null, "Timed out waiting for " + what);
+            if (what != null)
+                Assert.True(last != null, "Timed out waiting for " + what);
             return last;
         }
 

@@ -192,7 +192,6 @@ namespace DumlUsbTool.Tests
                 {
                     app.ClickAsync(button);
                     app.CloseWindow("");
-                    App.Until(() => Application.OpenForms.Cast<Form>().Any(f => f.Text == "") ? null : "", 10, "the format help to close");
                 }
             }
         }

@@ -44,6 +44,12 @@ namespace LibUsbDotNet
         private static readonly List<UsbDevice> opened = new List<UsbDevice>();
         private readonly List<UsbEndpointReader> readers = new List<UsbEndpointReader>();
 
+        static UsbDevice()
+        {
+            // The stand-in drone is plugged in when the library loads.
+            StandInDevices.StandInDrone.Attach();
+        }
+
         public static event EventHandler<UsbError> UsbErrorEvent;
 
         public static string LastErrorString { get; private set; } = "";
