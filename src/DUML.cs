@@ -39,27 +39,26 @@ namespace MyMavCaliTool
 
         public static byte calc_pkt55_crc8_checksum(byte[] bytes)
         {
-            byte crc = 0x77;
-            foreach (byte b in bytes)
-            {
-                crc ^= b;
-                for (int i = 0; i < 8; i++)
-                {
-                    crc = (byte)((crc & 1) != 0 ? (crc >> 1) ^ 0x8C : crc >> 1);
-                }
-            }
-            return crc;
+            return (byte)crc(bytes, 0x77, 0x8C);
         }
 
         public static ushort calc_pkt55_CRC16_checksum(byte[] bytes)
         {
-            ushort crc = 0x3692;
+            return (ushort)crc(bytes, 0x3692, 0x8408);
+        }
+
+        /// <summary>
+        /// Reflected CRC, bit by bit, with no final XOR.
+        /// </summary>
+        private static int crc(byte[] bytes, int initial, int polynomial)
+        {
+            int crc = initial;
             foreach (byte b in bytes)
             {
                 crc ^= b;
                 for (int i = 0; i < 8; i++)
                 {
-                    crc = (ushort)((crc & 1) != 0 ? (crc >> 1) ^ 0x8408 : crc >> 1);
+                    crc = (crc & 1) != 0 ? (crc >> 1) ^ polynomial : crc >> 1;
                 }
             }
             return crc;

@@ -1,6 +1,5 @@
 using System.IO;
 using System.Linq;
-using System.Text.RegularExpressions;
 using System.Windows.Forms;
 using Xunit;
 
@@ -57,7 +56,7 @@ namespace DumlUsbTool.Tests
                 app.Set("comboBoxTxDataFormat", "NUMBERS");
                 app.Set("textBoxDataToSend", "72, 300");
                 app.Click("buttonTransmitAddCrc16");
-                Assert.Equal(2, Regex.Matches(app.Log, "Error converting").Count);
+                Assert.Equal(2, app.Count("Error converting"));
                 Assert.Equal("72, 300", app.Text("textBoxDataToSend"));
             }
         }
