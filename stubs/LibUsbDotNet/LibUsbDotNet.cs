@@ -106,7 +106,7 @@ namespace LibUsbDotNet
             lock (sync)
             {
                 attached.Remove(registry);
-                foreach (UsbEndpointReader reader in opened.Where(d => d.UsbRegistryInfo == registry).SelectMany(d => d.readers))
+                foreach (UsbEndpointReader reader in readersOf(registry))
                 {
                     reader.Fail(new UsbError("PipeTransferSubmit Ep 0x" + reader.Endpoint.ToString("X2") + " failed: the device is gone.",
                         "The device is not connected.", 433));
@@ -129,12 +129,20 @@ namespace LibUsbDotNet
         {
             lock (sync)
             {
-                foreach (UsbEndpointReader reader in opened.Where(d => d.UsbRegistryInfo == registry).SelectMany(d => d.readers))
+                foreach (UsbEndpointReader reader in readersOf(registry))
                 {
                     if (reader.Endpoint == endpoint)
                         reader.Enqueue(data);
                 }
             }
+        }
+
+        /// <summary>
+        /// The readers open on this interface; called holding sync.
+        /// </summary>
+        private static IEnumerable<UsbEndpointReader> readersOf(UsbRegistry registry)
+        {
+            return opened.Where(d => d.UsbRegistryInfo == registry).SelectMany(d => d.readers);
         }
 
         internal static void RaiseError(UsbEndpointReader reader, UsbError error)
