@@ -606,6 +606,7 @@ namespace MyMavCaliTool
 
         private void buttonPacketGeneratorSendDuml_Click(object sender, EventArgs e)
         {
+            string dataString = textBoxPacketGeneratprDuml.Text;
             new Thread(() =>
             {
                 try
@@ -613,7 +614,6 @@ namespace MyMavCaliTool
                     // Background thread, so an unfinished send does not keep the process alive
                     // after the form closes.
                     Thread.CurrentThread.IsBackground = true;
-                    string dataString = textBoxPacketGeneratprDuml.Text;
                     byte[] dataToSend = getBytesFromString(dataString, "HEX");
                     sendAndReceive(dataToSend);
                 }

@@ -30,6 +30,8 @@ namespace MyMavCaliTool
         // Both are read in busy loops on other threads.
         private volatile byte[] dataWeWaitingFor;
         private volatile byte[] dataWeReceived;
+        // Held by sendAndReceive from the write until the reply, so one command waits at a time.
+        private readonly object sendLock = new object();
         private DateTime LastDataEventDate = DateTime.Now;
         private bool deviceListContainsMI04;
         private string lastGeneratedPacketFileName = "lastGeneratedPacket.txt";
@@ -365,6 +367,7 @@ namespace MyMavCaliTool
             }
             int transferLength;
             ErrorCode ec = ErrorCode.None;
+            System.Threading.Monitor.Enter(sendLock);
             try
             {
                 if (detailedLog)
@@ -439,6 +442,10 @@ namespace MyMavCaliTool
                 // ec is only non-None when Write itself failed, so the error code prefix appears
                 // only for write errors.
                 log(((ec != ErrorCode.None) ? ec + ":" : String.Empty) + ex.Message);
+            }
+            finally
+            {
+                System.Threading.Monitor.Exit(sendLock);
             }
             return result;
         }
@@ -572,7 +579,8 @@ namespace MyMavCaliTool
                 // If the device is open and ready
                 if (MyUsbDevice == null) throw new Exception("Device Not Found.");
 
-                // Register an error callback
+                // Register an error callback, once however often the user connects.
+                UsbDevice.UsbErrorEvent -= UsbDevice_UsbErrorEvent;
                 UsbDevice.UsbErrorEvent += UsbDevice_UsbErrorEvent;
 
                 IUsbDevice myUsbDevice = MyUsbDevice as IUsbDevice;
@@ -592,8 +600,8 @@ namespace MyMavCaliTool
 
                 // open read endpoint.
                 if (detailedLog) { log("open read endpoint: " + comboBoxEpRead.SelectedItem?.ToString()); }
-                // A missing endpoint selection makes the cast fail. The catch below then returns
-                // the UI to the disconnected state.
+                // A missing endpoint selection makes the cast fail. The catch below then closes the
+                // device and returns the UI to the disconnected state.
                 reader = MyUsbDevice.OpenEndpointReader((ReadEndpointID)comboBoxEpRead.SelectedItem);
                 // The handler is attached before events are enabled, so no received data arrives
                 // without a subscriber.
@@ -611,6 +619,12 @@ namespace MyMavCaliTool
             catch (Exception ex)
             {
                 log(((ec != ErrorCode.None) ? ec + ":" : String.Empty) + ex.Message);
+                if (MyUsbDevice != null)
+                {
+                    (MyUsbDevice as IUsbDevice)?.ReleaseInterface((int)numericInterface.Value);
+                    MyUsbDevice.Close();
+                    MyUsbDevice = null;
+                }
                 updateConnectionStateUi(0);
             }
 
@@ -676,10 +690,11 @@ namespace MyMavCaliTool
         {
 
             //prevent this method to be ran multiople times in the paralel
-            if (connectionState == 3)
+            if (System.Threading.Interlocked.Exchange(ref connectionState, 3) == 3)
                 return;
             
-            // State 3 makes later calls return early while this disconnect is in progress.
+            // State 3, set in one step with the check, makes later calls return early while this
+            // disconnect is in progress.
             updateConnectionStateUi(3); //Disconnecting
 
             //wait for data transmision to stop.
@@ -1066,14 +1081,14 @@ namespace MyMavCaliTool
 
         private void doSendData()
         {
+            // The controls are read here, on the UI thread, before the worker starts.
+            String ioFormat = TxDataFormat;
+            string text = textBoxDataToSend.Text;
             System.Threading.Thread th = new System.Threading.Thread(delegate ()
             {
                 try
                 {
                     System.Threading.Thread.CurrentThread.IsBackground = true;
-                    String ioFormat = TxDataFormat;
-                    string text = textBoxDataToSend.Text;
-                    // The text box is read from this worker thread.
                     byte[] dataToSend = getBytesFromString(text, ioFormat);
 
                     sendAndReceive(
