@@ -24,7 +24,7 @@ namespace MyMavCaliTool
 
         public static readonly string[] ackTypes = { "No ACK needed", "ACK before exec", "ACK after exec", "Reserved" };
 
-        public static readonly string[] encriptionTypes = { "None", "AES 128", "Self-defined", "XOR", "DES 56", "DES 112", "AES 192", "AES 256" };
+        public static readonly string[] encryptionTypes = { "None", "AES 128", "Self-defined", "XOR", "DES 56", "DES 112", "AES 192", "AES 256" };
 
         /// <summary>
         /// One row a command set: element 0 is "0xNN|set name", the rest "0xNN|command name".

@@ -19,15 +19,15 @@ namespace MyMavCaliTool
             this.buttonDisconnect = new System.Windows.Forms.Button();
             this.labelConnected = new System.Windows.Forms.Label();
             this.groupBoxPrograms = new System.Windows.Forms.GroupBox();
-            this.buttonPrigramStartGimbalJointCoarseCalibration = new System.Windows.Forms.Button();
-            this.buttonPrigramStartGimbalLinearHallCalibration = new System.Windows.Forms.Button();
-            this.buttonPrigramReadVisionSensorsSNs = new System.Windows.Forms.Button();
+            this.buttonProgramStartGimbalJointCoarseCalibration = new System.Windows.Forms.Button();
+            this.buttonProgramStartGimbalLinearHallCalibration = new System.Windows.Forms.Button();
+            this.buttonProgramReadVisionSensorsSNs = new System.Windows.Forms.Button();
             this.buttonStopProgram = new System.Windows.Forms.Button();
             this.groupBoxCommands = new System.Windows.Forms.GroupBox();
             this.buttonSendReboot = new System.Windows.Forms.Button();
             this.buttonSendShutdownDrone = new System.Windows.Forms.Button();
-            this.buttonSendFactory1 = new System.Windows.Forms.Button();
-            this.buttonSendFactory2 = new System.Windows.Forms.Button();
+            this.buttonSendEnterFactory = new System.Windows.Forms.Button();
+            this.buttonSendExitFactory = new System.Windows.Forms.Button();
             this.buttonSendGimbalCali = new System.Windows.Forms.Button();
             this.buttonSendLinearHallCalibration = new System.Windows.Forms.Button();
             this.buttonSendAutoCalibration = new System.Windows.Forms.Button();
@@ -87,16 +87,16 @@ namespace MyMavCaliTool
             this.comboBoxPacketGeneratorCmdId = new System.Windows.Forms.ComboBox();
             this.labelPayload = new System.Windows.Forms.Label();
             this.textBoxPacketGeneratorPayload = new System.Windows.Forms.TextBox();
-            this.buttonPacketGeneratorFormatHemp = new System.Windows.Forms.Button();
-            this.buttonPacketGeneratorGenerage = new System.Windows.Forms.Button();
+            this.buttonPacketGeneratorFormatHelp = new System.Windows.Forms.Button();
+            this.buttonPacketGeneratorGenerate = new System.Windows.Forms.Button();
             this.buttonPacketGeneratorGenerateAndSend = new System.Windows.Forms.Button();
             this.checkBoxPacketGeneratorSetFilter = new System.Windows.Forms.CheckBox();
             this.labelDuml = new System.Windows.Forms.Label();
-            this.textBoxPacketGeneratprDuml = new System.Windows.Forms.TextBox();
+            this.textBoxPacketGeneratorDuml = new System.Windows.Forms.TextBox();
             this.button4 = new System.Windows.Forms.Button();
             this.buttonPacketGeneratorAnalyze = new System.Windows.Forms.Button();
             this.buttonPacketGeneratorParse = new System.Windows.Forms.Button();
-            this.buttonFundAllDumls = new System.Windows.Forms.Button();
+            this.buttonFindAllDumls = new System.Windows.Forms.Button();
             this.buttonPacketGeneratorSendDuml = new System.Windows.Forms.Button();
             this.buttonDumlClear = new System.Windows.Forms.Button();
             this.groupBoxLog = new System.Windows.Forms.GroupBox();
@@ -104,8 +104,8 @@ namespace MyMavCaliTool
             this.labelTotalReceived = new System.Windows.Forms.Label();
             this.labelSent = new System.Windows.Forms.Label();
             this.buttonClear = new System.Windows.Forms.Button();
-            this.button3 = new System.Windows.Forms.Button();
-            this.button1 = new System.Windows.Forms.Button();
+            this.buttonHelp = new System.Windows.Forms.Button();
+            this.buttonAbout = new System.Windows.Forms.Button();
             this.buttonExit = new System.Windows.Forms.Button();
             this.SuspendLayout();
             // groupBoxConnection
@@ -189,35 +189,35 @@ namespace MyMavCaliTool
             this.labelConnected.Size = new System.Drawing.Size(150, 20);
             this.labelConnected.Text = "Disconnected";
             // groupBoxPrograms
-            this.groupBoxPrograms.Controls.Add(this.buttonPrigramStartGimbalJointCoarseCalibration);
-            this.groupBoxPrograms.Controls.Add(this.buttonPrigramStartGimbalLinearHallCalibration);
-            this.groupBoxPrograms.Controls.Add(this.buttonPrigramReadVisionSensorsSNs);
+            this.groupBoxPrograms.Controls.Add(this.buttonProgramStartGimbalJointCoarseCalibration);
+            this.groupBoxPrograms.Controls.Add(this.buttonProgramStartGimbalLinearHallCalibration);
+            this.groupBoxPrograms.Controls.Add(this.buttonProgramReadVisionSensorsSNs);
             this.groupBoxPrograms.Controls.Add(this.buttonStopProgram);
             this.groupBoxPrograms.Location = new System.Drawing.Point(8, 124);
             this.groupBoxPrograms.Name = "groupBoxPrograms";
             this.groupBoxPrograms.Size = new System.Drawing.Size(420, 84);
             this.groupBoxPrograms.Text = "Programs";
-            // buttonPrigramStartGimbalJointCoarseCalibration
-            this.buttonPrigramStartGimbalJointCoarseCalibration.Location = new System.Drawing.Point(8, 20);
-            this.buttonPrigramStartGimbalJointCoarseCalibration.Name = "buttonPrigramStartGimbalJointCoarseCalibration";
-            this.buttonPrigramStartGimbalJointCoarseCalibration.Size = new System.Drawing.Size(200, 25);
-            this.buttonPrigramStartGimbalJointCoarseCalibration.Text = "Gimbal Joint Coarse calibration";
-            this.buttonPrigramStartGimbalJointCoarseCalibration.UseVisualStyleBackColor = true;
-            this.buttonPrigramStartGimbalJointCoarseCalibration.Click += new System.EventHandler(this.buttonPrigramStartGimbalJointCoarseCalibration_Click);
-            // buttonPrigramStartGimbalLinearHallCalibration
-            this.buttonPrigramStartGimbalLinearHallCalibration.Location = new System.Drawing.Point(212, 20);
-            this.buttonPrigramStartGimbalLinearHallCalibration.Name = "buttonPrigramStartGimbalLinearHallCalibration";
-            this.buttonPrigramStartGimbalLinearHallCalibration.Size = new System.Drawing.Size(200, 25);
-            this.buttonPrigramStartGimbalLinearHallCalibration.Text = "Gimbal Linear Hall calibration";
-            this.buttonPrigramStartGimbalLinearHallCalibration.UseVisualStyleBackColor = true;
-            this.buttonPrigramStartGimbalLinearHallCalibration.Click += new System.EventHandler(this.buttonPrigramStartGimbalLinearHallCalibration_Click);
-            // buttonPrigramReadVisionSensorsSNs
-            this.buttonPrigramReadVisionSensorsSNs.Location = new System.Drawing.Point(8, 50);
-            this.buttonPrigramReadVisionSensorsSNs.Name = "buttonPrigramReadVisionSensorsSNs";
-            this.buttonPrigramReadVisionSensorsSNs.Size = new System.Drawing.Size(200, 25);
-            this.buttonPrigramReadVisionSensorsSNs.Text = "Read vision sensors SNs";
-            this.buttonPrigramReadVisionSensorsSNs.UseVisualStyleBackColor = true;
-            this.buttonPrigramReadVisionSensorsSNs.Click += new System.EventHandler(this.buttonPrigramReadVisionSensorsSNs_Click);
+            // buttonProgramStartGimbalJointCoarseCalibration
+            this.buttonProgramStartGimbalJointCoarseCalibration.Location = new System.Drawing.Point(8, 20);
+            this.buttonProgramStartGimbalJointCoarseCalibration.Name = "buttonProgramStartGimbalJointCoarseCalibration";
+            this.buttonProgramStartGimbalJointCoarseCalibration.Size = new System.Drawing.Size(200, 25);
+            this.buttonProgramStartGimbalJointCoarseCalibration.Text = "Gimbal Joint Coarse calibration";
+            this.buttonProgramStartGimbalJointCoarseCalibration.UseVisualStyleBackColor = true;
+            this.buttonProgramStartGimbalJointCoarseCalibration.Click += new System.EventHandler(this.buttonProgramStartGimbalJointCoarseCalibration_Click);
+            // buttonProgramStartGimbalLinearHallCalibration
+            this.buttonProgramStartGimbalLinearHallCalibration.Location = new System.Drawing.Point(212, 20);
+            this.buttonProgramStartGimbalLinearHallCalibration.Name = "buttonProgramStartGimbalLinearHallCalibration";
+            this.buttonProgramStartGimbalLinearHallCalibration.Size = new System.Drawing.Size(200, 25);
+            this.buttonProgramStartGimbalLinearHallCalibration.Text = "Gimbal Linear Hall calibration";
+            this.buttonProgramStartGimbalLinearHallCalibration.UseVisualStyleBackColor = true;
+            this.buttonProgramStartGimbalLinearHallCalibration.Click += new System.EventHandler(this.buttonProgramStartGimbalLinearHallCalibration_Click);
+            // buttonProgramReadVisionSensorsSNs
+            this.buttonProgramReadVisionSensorsSNs.Location = new System.Drawing.Point(8, 50);
+            this.buttonProgramReadVisionSensorsSNs.Name = "buttonProgramReadVisionSensorsSNs";
+            this.buttonProgramReadVisionSensorsSNs.Size = new System.Drawing.Size(200, 25);
+            this.buttonProgramReadVisionSensorsSNs.Text = "Read vision sensors SNs";
+            this.buttonProgramReadVisionSensorsSNs.UseVisualStyleBackColor = true;
+            this.buttonProgramReadVisionSensorsSNs.Click += new System.EventHandler(this.buttonProgramReadVisionSensorsSNs_Click);
             // buttonStopProgram
             this.buttonStopProgram.Location = new System.Drawing.Point(212, 50);
             this.buttonStopProgram.Name = "buttonStopProgram";
@@ -228,8 +228,8 @@ namespace MyMavCaliTool
             // groupBoxCommands
             this.groupBoxCommands.Controls.Add(this.buttonSendReboot);
             this.groupBoxCommands.Controls.Add(this.buttonSendShutdownDrone);
-            this.groupBoxCommands.Controls.Add(this.buttonSendFactory1);
-            this.groupBoxCommands.Controls.Add(this.buttonSendFactory2);
+            this.groupBoxCommands.Controls.Add(this.buttonSendEnterFactory);
+            this.groupBoxCommands.Controls.Add(this.buttonSendExitFactory);
             this.groupBoxCommands.Controls.Add(this.buttonSendGimbalCali);
             this.groupBoxCommands.Controls.Add(this.buttonSendLinearHallCalibration);
             this.groupBoxCommands.Controls.Add(this.buttonSendAutoCalibration);
@@ -260,20 +260,20 @@ namespace MyMavCaliTool
             this.buttonSendShutdownDrone.Text = "Shutdown";
             this.buttonSendShutdownDrone.UseVisualStyleBackColor = true;
             this.buttonSendShutdownDrone.Click += new System.EventHandler(this.buttonSendShutdownDrone_Click);
-            // buttonSendFactory1
-            this.buttonSendFactory1.Location = new System.Drawing.Point(210, 20);
-            this.buttonSendFactory1.Name = "buttonSendFactory1";
-            this.buttonSendFactory1.Size = new System.Drawing.Size(99, 25);
-            this.buttonSendFactory1.Text = "Enter factory";
-            this.buttonSendFactory1.UseVisualStyleBackColor = true;
-            this.buttonSendFactory1.Click += new System.EventHandler(this.buttonSendFactory1_Click);
-            // buttonSendFactory2
-            this.buttonSendFactory2.Location = new System.Drawing.Point(311, 20);
-            this.buttonSendFactory2.Name = "buttonSendFactory2";
-            this.buttonSendFactory2.Size = new System.Drawing.Size(99, 25);
-            this.buttonSendFactory2.Text = "Exit factory";
-            this.buttonSendFactory2.UseVisualStyleBackColor = true;
-            this.buttonSendFactory2.Click += new System.EventHandler(this.buttonSendFactory2_Click);
+            // buttonSendEnterFactory
+            this.buttonSendEnterFactory.Location = new System.Drawing.Point(210, 20);
+            this.buttonSendEnterFactory.Name = "buttonSendEnterFactory";
+            this.buttonSendEnterFactory.Size = new System.Drawing.Size(99, 25);
+            this.buttonSendEnterFactory.Text = "Enter factory";
+            this.buttonSendEnterFactory.UseVisualStyleBackColor = true;
+            this.buttonSendEnterFactory.Click += new System.EventHandler(this.buttonSendEnterFactory_Click);
+            // buttonSendExitFactory
+            this.buttonSendExitFactory.Location = new System.Drawing.Point(311, 20);
+            this.buttonSendExitFactory.Name = "buttonSendExitFactory";
+            this.buttonSendExitFactory.Size = new System.Drawing.Size(99, 25);
+            this.buttonSendExitFactory.Text = "Exit factory";
+            this.buttonSendExitFactory.UseVisualStyleBackColor = true;
+            this.buttonSendExitFactory.Click += new System.EventHandler(this.buttonSendExitFactory_Click);
             // buttonSendGimbalCali
             this.buttonSendGimbalCali.Location = new System.Drawing.Point(8, 50);
             this.buttonSendGimbalCali.Name = "buttonSendGimbalCali";
@@ -540,16 +540,16 @@ namespace MyMavCaliTool
             this.groupBoxPacketGenerator.Controls.Add(this.comboBoxPacketGeneratorCmdId);
             this.groupBoxPacketGenerator.Controls.Add(this.labelPayload);
             this.groupBoxPacketGenerator.Controls.Add(this.textBoxPacketGeneratorPayload);
-            this.groupBoxPacketGenerator.Controls.Add(this.buttonPacketGeneratorFormatHemp);
-            this.groupBoxPacketGenerator.Controls.Add(this.buttonPacketGeneratorGenerage);
+            this.groupBoxPacketGenerator.Controls.Add(this.buttonPacketGeneratorFormatHelp);
+            this.groupBoxPacketGenerator.Controls.Add(this.buttonPacketGeneratorGenerate);
             this.groupBoxPacketGenerator.Controls.Add(this.buttonPacketGeneratorGenerateAndSend);
             this.groupBoxPacketGenerator.Controls.Add(this.checkBoxPacketGeneratorSetFilter);
             this.groupBoxPacketGenerator.Controls.Add(this.labelDuml);
-            this.groupBoxPacketGenerator.Controls.Add(this.textBoxPacketGeneratprDuml);
+            this.groupBoxPacketGenerator.Controls.Add(this.textBoxPacketGeneratorDuml);
             this.groupBoxPacketGenerator.Controls.Add(this.button4);
             this.groupBoxPacketGenerator.Controls.Add(this.buttonPacketGeneratorAnalyze);
             this.groupBoxPacketGenerator.Controls.Add(this.buttonPacketGeneratorParse);
-            this.groupBoxPacketGenerator.Controls.Add(this.buttonFundAllDumls);
+            this.groupBoxPacketGenerator.Controls.Add(this.buttonFindAllDumls);
             this.groupBoxPacketGenerator.Controls.Add(this.buttonPacketGeneratorSendDuml);
             this.groupBoxPacketGenerator.Controls.Add(this.buttonDumlClear);
             this.groupBoxPacketGenerator.Location = new System.Drawing.Point(436, 8);
@@ -673,20 +673,20 @@ namespace MyMavCaliTool
             this.textBoxPacketGeneratorPayload.Location = new System.Drawing.Point(100, 260);
             this.textBoxPacketGeneratorPayload.Name = "textBoxPacketGeneratorPayload";
             this.textBoxPacketGeneratorPayload.Size = new System.Drawing.Size(260, 20);
-            // buttonPacketGeneratorFormatHemp
-            this.buttonPacketGeneratorFormatHemp.Location = new System.Drawing.Point(366, 259);
-            this.buttonPacketGeneratorFormatHemp.Name = "buttonPacketGeneratorFormatHemp";
-            this.buttonPacketGeneratorFormatHemp.Size = new System.Drawing.Size(24, 25);
-            this.buttonPacketGeneratorFormatHemp.Text = "?";
-            this.buttonPacketGeneratorFormatHemp.UseVisualStyleBackColor = true;
-            this.buttonPacketGeneratorFormatHemp.Click += new System.EventHandler(this.buttonPacketGeneratorFormatHemp_Click);
-            // buttonPacketGeneratorGenerage
-            this.buttonPacketGeneratorGenerage.Location = new System.Drawing.Point(8, 292);
-            this.buttonPacketGeneratorGenerage.Name = "buttonPacketGeneratorGenerage";
-            this.buttonPacketGeneratorGenerage.Size = new System.Drawing.Size(90, 25);
-            this.buttonPacketGeneratorGenerage.Text = "Generate";
-            this.buttonPacketGeneratorGenerage.UseVisualStyleBackColor = true;
-            this.buttonPacketGeneratorGenerage.Click += new System.EventHandler(this.buttonPacketGeneratorGenerage_Click);
+            // buttonPacketGeneratorFormatHelp
+            this.buttonPacketGeneratorFormatHelp.Location = new System.Drawing.Point(366, 259);
+            this.buttonPacketGeneratorFormatHelp.Name = "buttonPacketGeneratorFormatHelp";
+            this.buttonPacketGeneratorFormatHelp.Size = new System.Drawing.Size(24, 25);
+            this.buttonPacketGeneratorFormatHelp.Text = "?";
+            this.buttonPacketGeneratorFormatHelp.UseVisualStyleBackColor = true;
+            this.buttonPacketGeneratorFormatHelp.Click += new System.EventHandler(this.buttonPacketGeneratorFormatHelp_Click);
+            // buttonPacketGeneratorGenerate
+            this.buttonPacketGeneratorGenerate.Location = new System.Drawing.Point(8, 292);
+            this.buttonPacketGeneratorGenerate.Name = "buttonPacketGeneratorGenerate";
+            this.buttonPacketGeneratorGenerate.Size = new System.Drawing.Size(90, 25);
+            this.buttonPacketGeneratorGenerate.Text = "Generate";
+            this.buttonPacketGeneratorGenerate.UseVisualStyleBackColor = true;
+            this.buttonPacketGeneratorGenerate.Click += new System.EventHandler(this.buttonPacketGeneratorGenerate_Click);
             // buttonPacketGeneratorGenerateAndSend
             this.buttonPacketGeneratorGenerateAndSend.Location = new System.Drawing.Point(102, 292);
             this.buttonPacketGeneratorGenerateAndSend.Name = "buttonPacketGeneratorGenerateAndSend";
@@ -704,13 +704,13 @@ namespace MyMavCaliTool
             this.labelDuml.Name = "labelDuml";
             this.labelDuml.Size = new System.Drawing.Size(90, 20);
             this.labelDuml.Text = "DUML (HEX)";
-            // textBoxPacketGeneratprDuml
-            this.textBoxPacketGeneratprDuml.Multiline = true;
-            this.textBoxPacketGeneratprDuml.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
-            this.textBoxPacketGeneratprDuml.Font = new System.Drawing.Font(System.Drawing.FontFamily.GenericMonospace, 8.25F);
-            this.textBoxPacketGeneratprDuml.Location = new System.Drawing.Point(8, 346);
-            this.textBoxPacketGeneratprDuml.Name = "textBoxPacketGeneratprDuml";
-            this.textBoxPacketGeneratprDuml.Size = new System.Drawing.Size(352, 160);
+            // textBoxPacketGeneratorDuml
+            this.textBoxPacketGeneratorDuml.Multiline = true;
+            this.textBoxPacketGeneratorDuml.ScrollBars = System.Windows.Forms.ScrollBars.Vertical;
+            this.textBoxPacketGeneratorDuml.Font = new System.Drawing.Font(System.Drawing.FontFamily.GenericMonospace, 8.25F);
+            this.textBoxPacketGeneratorDuml.Location = new System.Drawing.Point(8, 346);
+            this.textBoxPacketGeneratorDuml.Name = "textBoxPacketGeneratorDuml";
+            this.textBoxPacketGeneratorDuml.Size = new System.Drawing.Size(352, 160);
             // button4
             this.button4.Location = new System.Drawing.Point(366, 345);
             this.button4.Name = "button4";
@@ -724,7 +724,7 @@ namespace MyMavCaliTool
             this.buttonPacketGeneratorAnalyze.Size = new System.Drawing.Size(90, 25);
             this.buttonPacketGeneratorAnalyze.Text = "Analyze";
             this.buttonPacketGeneratorAnalyze.UseVisualStyleBackColor = true;
-            this.buttonPacketGeneratorAnalyze.Click += new System.EventHandler(this.buttonbuttonPacketGeneratorAnalyze_Click);
+            this.buttonPacketGeneratorAnalyze.Click += new System.EventHandler(this.buttonPacketGeneratorAnalyze_Click);
             // buttonPacketGeneratorParse
             this.buttonPacketGeneratorParse.Location = new System.Drawing.Point(102, 514);
             this.buttonPacketGeneratorParse.Name = "buttonPacketGeneratorParse";
@@ -732,13 +732,13 @@ namespace MyMavCaliTool
             this.buttonPacketGeneratorParse.Text = "Parse";
             this.buttonPacketGeneratorParse.UseVisualStyleBackColor = true;
             this.buttonPacketGeneratorParse.Click += new System.EventHandler(this.buttonPacketGeneratorParse_Click);
-            // buttonFundAllDumls
-            this.buttonFundAllDumls.Location = new System.Drawing.Point(196, 514);
-            this.buttonFundAllDumls.Name = "buttonFundAllDumls";
-            this.buttonFundAllDumls.Size = new System.Drawing.Size(110, 25);
-            this.buttonFundAllDumls.Text = "Find all DUMLs";
-            this.buttonFundAllDumls.UseVisualStyleBackColor = true;
-            this.buttonFundAllDumls.Click += new System.EventHandler(this.buttonFundAllDumls_Click);
+            // buttonFindAllDumls
+            this.buttonFindAllDumls.Location = new System.Drawing.Point(196, 514);
+            this.buttonFindAllDumls.Name = "buttonFindAllDumls";
+            this.buttonFindAllDumls.Size = new System.Drawing.Size(110, 25);
+            this.buttonFindAllDumls.Text = "Find all DUMLs";
+            this.buttonFindAllDumls.UseVisualStyleBackColor = true;
+            this.buttonFindAllDumls.Click += new System.EventHandler(this.buttonFindAllDumls_Click);
             // buttonPacketGeneratorSendDuml
             this.buttonPacketGeneratorSendDuml.Location = new System.Drawing.Point(8, 546);
             this.buttonPacketGeneratorSendDuml.Name = "buttonPacketGeneratorSendDuml";
@@ -758,8 +758,8 @@ namespace MyMavCaliTool
             this.groupBoxLog.Controls.Add(this.labelTotalReceived);
             this.groupBoxLog.Controls.Add(this.labelSent);
             this.groupBoxLog.Controls.Add(this.buttonClear);
-            this.groupBoxLog.Controls.Add(this.button3);
-            this.groupBoxLog.Controls.Add(this.button1);
+            this.groupBoxLog.Controls.Add(this.buttonHelp);
+            this.groupBoxLog.Controls.Add(this.buttonAbout);
             this.groupBoxLog.Controls.Add(this.buttonExit);
             this.groupBoxLog.Location = new System.Drawing.Point(844, 8);
             this.groupBoxLog.Name = "groupBoxLog";
@@ -788,20 +788,20 @@ namespace MyMavCaliTool
             this.buttonClear.Text = "Clear log";
             this.buttonClear.UseVisualStyleBackColor = true;
             this.buttonClear.Click += new System.EventHandler(this.buttonClear_Click);
-            // button3
-            this.button3.Location = new System.Drawing.Point(306, 516);
-            this.button3.Name = "button3";
-            this.button3.Size = new System.Drawing.Size(60, 25);
-            this.button3.Text = "Help";
-            this.button3.UseVisualStyleBackColor = true;
-            this.button3.Click += new System.EventHandler(this.button3_Click);
-            // button1
-            this.button1.Location = new System.Drawing.Point(370, 516);
-            this.button1.Name = "button1";
-            this.button1.Size = new System.Drawing.Size(60, 25);
-            this.button1.Text = "About";
-            this.button1.UseVisualStyleBackColor = true;
-            this.button1.Click += new System.EventHandler(this.button1_Click_1);
+            // buttonHelp
+            this.buttonHelp.Location = new System.Drawing.Point(306, 516);
+            this.buttonHelp.Name = "buttonHelp";
+            this.buttonHelp.Size = new System.Drawing.Size(60, 25);
+            this.buttonHelp.Text = "Help";
+            this.buttonHelp.UseVisualStyleBackColor = true;
+            this.buttonHelp.Click += new System.EventHandler(this.buttonHelp_Click);
+            // buttonAbout
+            this.buttonAbout.Location = new System.Drawing.Point(370, 516);
+            this.buttonAbout.Name = "buttonAbout";
+            this.buttonAbout.Size = new System.Drawing.Size(60, 25);
+            this.buttonAbout.Text = "About";
+            this.buttonAbout.UseVisualStyleBackColor = true;
+            this.buttonAbout.Click += new System.EventHandler(this.buttonAbout_Click);
             // buttonExit
             this.buttonExit.Location = new System.Drawing.Point(370, 548);
             this.buttonExit.Name = "buttonExit";
@@ -835,15 +835,15 @@ namespace MyMavCaliTool
         private System.Windows.Forms.Button buttonDisconnect;
         private System.Windows.Forms.Label labelConnected;
         private System.Windows.Forms.GroupBox groupBoxPrograms;
-        private System.Windows.Forms.Button buttonPrigramStartGimbalJointCoarseCalibration;
-        private System.Windows.Forms.Button buttonPrigramStartGimbalLinearHallCalibration;
-        private System.Windows.Forms.Button buttonPrigramReadVisionSensorsSNs;
+        private System.Windows.Forms.Button buttonProgramStartGimbalJointCoarseCalibration;
+        private System.Windows.Forms.Button buttonProgramStartGimbalLinearHallCalibration;
+        private System.Windows.Forms.Button buttonProgramReadVisionSensorsSNs;
         private System.Windows.Forms.Button buttonStopProgram;
         private System.Windows.Forms.GroupBox groupBoxCommands;
         private System.Windows.Forms.Button buttonSendReboot;
         private System.Windows.Forms.Button buttonSendShutdownDrone;
-        private System.Windows.Forms.Button buttonSendFactory1;
-        private System.Windows.Forms.Button buttonSendFactory2;
+        private System.Windows.Forms.Button buttonSendEnterFactory;
+        private System.Windows.Forms.Button buttonSendExitFactory;
         private System.Windows.Forms.Button buttonSendGimbalCali;
         private System.Windows.Forms.Button buttonSendLinearHallCalibration;
         private System.Windows.Forms.Button buttonSendAutoCalibration;
@@ -903,16 +903,16 @@ namespace MyMavCaliTool
         private System.Windows.Forms.ComboBox comboBoxPacketGeneratorCmdId;
         private System.Windows.Forms.Label labelPayload;
         private System.Windows.Forms.TextBox textBoxPacketGeneratorPayload;
-        private System.Windows.Forms.Button buttonPacketGeneratorFormatHemp;
-        private System.Windows.Forms.Button buttonPacketGeneratorGenerage;
+        private System.Windows.Forms.Button buttonPacketGeneratorFormatHelp;
+        private System.Windows.Forms.Button buttonPacketGeneratorGenerate;
         private System.Windows.Forms.Button buttonPacketGeneratorGenerateAndSend;
         private System.Windows.Forms.CheckBox checkBoxPacketGeneratorSetFilter;
         private System.Windows.Forms.Label labelDuml;
-        private System.Windows.Forms.TextBox textBoxPacketGeneratprDuml;
+        private System.Windows.Forms.TextBox textBoxPacketGeneratorDuml;
         private System.Windows.Forms.Button button4;
         private System.Windows.Forms.Button buttonPacketGeneratorAnalyze;
         private System.Windows.Forms.Button buttonPacketGeneratorParse;
-        private System.Windows.Forms.Button buttonFundAllDumls;
+        private System.Windows.Forms.Button buttonFindAllDumls;
         private System.Windows.Forms.Button buttonPacketGeneratorSendDuml;
         private System.Windows.Forms.Button buttonDumlClear;
         private System.Windows.Forms.GroupBox groupBoxLog;
@@ -920,8 +920,8 @@ namespace MyMavCaliTool
         private System.Windows.Forms.Label labelTotalReceived;
         private System.Windows.Forms.Label labelSent;
         private System.Windows.Forms.Button buttonClear;
-        private System.Windows.Forms.Button button3;
-        private System.Windows.Forms.Button button1;
+        private System.Windows.Forms.Button buttonHelp;
+        private System.Windows.Forms.Button buttonAbout;
         private System.Windows.Forms.Button buttonExit;
     }
 }

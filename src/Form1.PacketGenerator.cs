@@ -152,7 +152,7 @@ namespace MyMavCaliTool
                     {
                         log("    ACK type: " + ackType + " = " + (ackType >= DUML.ackTypes.Length ? "Unknown" : DUML.ackTypes[ackType]));
                     }
-                    log("    Encryption: " + encryptionType + " = " + (encryptionType >= DUML.encriptionTypes.Length ? "Unknown" : DUML.encriptionTypes[encryptionType]));
+                    log("    Encryption: " + encryptionType + " = " + (encryptionType >= DUML.encryptionTypes.Length ? "Unknown" : DUML.encryptionTypes[encryptionType]));
                 }
                 if (bytes.Length > 10)
                 {
@@ -312,7 +312,7 @@ namespace MyMavCaliTool
             showFormatHelp();
         }
 
-        private void buttonPacketGeneratorFormatHemp_Click(object sender, EventArgs e)
+        private void buttonPacketGeneratorFormatHelp_Click(object sender, EventArgs e)
         {
             showFormatHelp();
         }
@@ -322,12 +322,12 @@ namespace MyMavCaliTool
             showFormatHelp();
         }
 
-        private void buttonPacketGeneratorGenerage_Click(object sender, EventArgs e)
+        private void buttonPacketGeneratorGenerate_Click(object sender, EventArgs e)
         {
             try
             {
                 byte[] dataForSending = generatePacketFromForm(true);
-                textBoxPacketGeneratprDuml.Text = getStringFromBytes(dataForSending, "HEX");
+                textBoxPacketGeneratorDuml.Text = getStringFromBytes(dataForSending, "HEX");
             }
             catch (Exception ex)
             {
@@ -411,7 +411,7 @@ namespace MyMavCaliTool
             try
             {
                 // The combo box positions are used directly as the field values, so the list order
-                // must match DUML.packetTypes, ackTypes and encriptionTypes. With no selection, -1
+                // must match DUML.packetTypes, ackTypes and encryptionTypes. With no selection, -1
                 // cast to byte is 255, and the array lookup in the log throws when v is true.
                 byte packetType = (byte)comboBoxPacketGeneratorPacketType.SelectedIndex;
                 byte packetACK = (byte)comboBoxPacketGeneratorACK.SelectedIndex;
@@ -422,7 +422,7 @@ namespace MyMavCaliTool
                 b8 = (byte)((b8 & 159) | ((packetACK & 3) << 5));
                 b8 = (byte)((b8 & 248) | (packetEncryption & 7));
                 if (v)
-                    log("type: " + packetType + " (" + DUML.packetTypes[packetType] + "), ACK: " + packetACK + " (" + DUML.ackTypes[packetACK] + "), encryption: " + packetEncryption + " (" + DUML.encriptionTypes[packetEncryption] + "), byte: " + getStringFromBytes(new byte[] { b8 }, "HEX"));
+                    log("type: " + packetType + " (" + DUML.packetTypes[packetType] + "), ACK: " + packetACK + " (" + DUML.ackTypes[packetACK] + "), encryption: " + packetEncryption + " (" + DUML.encryptionTypes[packetEncryption] + "), byte: " + getStringFromBytes(new byte[] { b8 }, "HEX"));
             }
             catch (Exception e)
             {
@@ -552,8 +552,8 @@ namespace MyMavCaliTool
 
         private void buttonDumlClear_Click(object sender, EventArgs e)
         {
-            textBoxPacketGeneratprDuml.Clear();
-            textBoxPacketGeneratprDuml.Focus();
+            textBoxPacketGeneratorDuml.Clear();
+            textBoxPacketGeneratorDuml.Focus();
         }
 
 
@@ -562,7 +562,7 @@ namespace MyMavCaliTool
             try
             {
                 byte[] dataForSending = generatePacketFromForm(false);
-                textBoxPacketGeneratprDuml.Text = getStringFromBytes(dataForSending, "HEX");
+                textBoxPacketGeneratorDuml.Text = getStringFromBytes(dataForSending, "HEX");
                 // The filter is set before the send thread starts, so the receive settings are in
                 // place before a reply can arrive.
                 if (checkBoxPacketGeneratorSetFilter.Checked == true)
@@ -589,11 +589,11 @@ namespace MyMavCaliTool
             }
         }
 
-        private void buttonbuttonPacketGeneratorAnalyze_Click(object sender, EventArgs e)
+        private void buttonPacketGeneratorAnalyze_Click(object sender, EventArgs e)
         {
             try
             {
-                string dataString = textBoxPacketGeneratprDuml.Text;
+                string dataString = textBoxPacketGeneratorDuml.Text;
                 byte[] dataToSend = getBytesFromString(dataString, "HEX");
                 log("Data to analyze=" + getStringFromBytes(dataToSend, "HEX"));
                 analyzePacket(dataToSend);
@@ -606,7 +606,7 @@ namespace MyMavCaliTool
 
         private void buttonPacketGeneratorSendDuml_Click(object sender, EventArgs e)
         {
-            string dataString = textBoxPacketGeneratprDuml.Text;
+            string dataString = textBoxPacketGeneratorDuml.Text;
             new Thread(() =>
             {
                 try
@@ -683,7 +683,7 @@ namespace MyMavCaliTool
         {
             try
             {
-                string dataString = textBoxPacketGeneratprDuml.Text;
+                string dataString = textBoxPacketGeneratorDuml.Text;
                 byte[] bytes = getBytesFromString(dataString, "HEX");
                 log("Data to parse=" + getStringFromBytes(bytes, "HEX"));
                 parsePacketToForm(bytes);

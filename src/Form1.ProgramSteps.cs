@@ -289,11 +289,11 @@ namespace MyMavCaliTool
             }).Start();
         }
 
-        private void buttonFundAllDumls_Click(object sender, EventArgs e)
+        private void buttonFindAllDumls_Click(object sender, EventArgs e)
         {
             try
             {
-                string dataString = textBoxPacketGeneratprDuml.Text;
+                string dataString = textBoxPacketGeneratorDuml.Text;
                 byte[] dataBuffer = getBytesFromString(dataString, "HEX");
                 log("Data to analyze=" + getStringFromBytes(dataBuffer, "HEX"));
                 // Every pass shortens dataBuffer, either by one whole valid packet or up to the
@@ -656,13 +656,13 @@ namespace MyMavCaliTool
         }
 
         //Do gimbal Joint Coarse calibration
-        private void buttonPrigramStartGimbalJointCoarseCalibration_Click(System.Object sender, System.EventArgs e)
+        private void buttonProgramStartGimbalJointCoarseCalibration_Click(System.Object sender, System.EventArgs e)
         {
             // The program buttons are disabled so that only one program sequence runs at a time;
             // the finally block turns them back on.
-            buttonPrigramStartGimbalJointCoarseCalibration.Enabled = false;
-            buttonPrigramStartGimbalLinearHallCalibration.Enabled = false;
-            buttonPrigramReadVisionSensorsSNs.Enabled = false;
+            buttonProgramStartGimbalJointCoarseCalibration.Enabled = false;
+            buttonProgramStartGimbalLinearHallCalibration.Enabled = false;
+            buttonProgramReadVisionSensorsSNs.Enabled = false;
             // The stop flag is reset so that an earlier Stop does not end this run at once.
             stopPrograms = false;
             // Detailed logging is turned off while the program runs and set back from MINIMIZE in
@@ -734,11 +734,11 @@ namespace MyMavCaliTool
                     this.detailedLog = !Form1.MINIMIZE;
                     // The buttons are re-enabled through Invoke because this code runs on the
                     // worker thread.
-                    this.buttonPrigramStartGimbalJointCoarseCalibration.Invoke((MethodInvoker)(() =>
+                    this.buttonProgramStartGimbalJointCoarseCalibration.Invoke((MethodInvoker)(() =>
                     {
-                        buttonPrigramStartGimbalJointCoarseCalibration.Enabled = true;
-                        buttonPrigramStartGimbalLinearHallCalibration.Enabled = true;
-                        buttonPrigramReadVisionSensorsSNs.Enabled = true;
+                        buttonProgramStartGimbalJointCoarseCalibration.Enabled = true;
+                        buttonProgramStartGimbalLinearHallCalibration.Enabled = true;
+                        buttonProgramReadVisionSensorsSNs.Enabled = true;
                     }));
                 }
             }).Start();

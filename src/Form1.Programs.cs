@@ -13,13 +13,13 @@ namespace MyMavCaliTool
 		/// Runs read-serials in three stages on a background thread so the UI thread stays free for
 		/// log updates and the final Invoke.
 		/// </summary>
-		private void buttonPrigramReadVisionSensorsSNs_Click(object sender, EventArgs e)
+		private void buttonProgramReadVisionSensorsSNs_Click(object sender, EventArgs e)
 		{
 			// All three program buttons stay disabled until the worker's finally block re-enables
 			// them, so only one program runs at a time.
-			buttonPrigramStartGimbalJointCoarseCalibration.Enabled = false;
-			buttonPrigramStartGimbalLinearHallCalibration.Enabled = false;
-			buttonPrigramReadVisionSensorsSNs.Enabled = false;
+			buttonProgramStartGimbalJointCoarseCalibration.Enabled = false;
+			buttonProgramStartGimbalLinearHallCalibration.Enabled = false;
+			buttonProgramReadVisionSensorsSNs.Enabled = false;
 
 			this.stopPrograms = false;
 			this.detailedLog = false;
@@ -77,13 +77,13 @@ namespace MyMavCaliTool
 					this.detailedLog = !Form1.MINIMIZE;
 					// Buttons may only be touched on the UI thread, so re-enabling is marshalled
 					// through Invoke.
-					this.buttonPrigramStartGimbalJointCoarseCalibration.Invoke
+					this.buttonProgramStartGimbalJointCoarseCalibration.Invoke
 					(
 						new MethodInvoker(()=>
 						{
-							this.buttonPrigramStartGimbalJointCoarseCalibration.Enabled = true;
-							this.buttonPrigramStartGimbalLinearHallCalibration.Enabled = true;
-							this.buttonPrigramReadVisionSensorsSNs.Enabled = true;
+							this.buttonProgramStartGimbalJointCoarseCalibration.Enabled = true;
+							this.buttonProgramStartGimbalLinearHallCalibration.Enabled = true;
+							this.buttonProgramReadVisionSensorsSNs.Enabled = true;
 						})
 					);
 				}
@@ -91,11 +91,11 @@ namespace MyMavCaliTool
 			thr.Start();
 		}
 
-		private void buttonPrigramStartGimbalLinearHallCalibration_Click(object sender, EventArgs e)
+		private void buttonProgramStartGimbalLinearHallCalibration_Click(object sender, EventArgs e)
 		{
-			buttonPrigramStartGimbalJointCoarseCalibration.Enabled = false;
-			buttonPrigramStartGimbalLinearHallCalibration.Enabled = false;
-			buttonPrigramReadVisionSensorsSNs.Enabled = false;
+			buttonProgramStartGimbalJointCoarseCalibration.Enabled = false;
+			buttonProgramStartGimbalLinearHallCalibration.Enabled = false;
+			buttonProgramReadVisionSensorsSNs.Enabled = false;
 
 			this.stopPrograms = false;
 			this.detailedLog = false;
@@ -157,13 +157,13 @@ namespace MyMavCaliTool
 				finally
 				{
 					this.detailedLog = !Form1.MINIMIZE;
-					this.buttonPrigramStartGimbalJointCoarseCalibration.Invoke
+					this.buttonProgramStartGimbalJointCoarseCalibration.Invoke
 					(
 						new MethodInvoker(()=>
 						{
-							this.buttonPrigramStartGimbalJointCoarseCalibration.Enabled = true;
-							this.buttonPrigramStartGimbalLinearHallCalibration.Enabled = true;
-							this.buttonPrigramReadVisionSensorsSNs.Enabled = true;
+							this.buttonProgramStartGimbalJointCoarseCalibration.Enabled = true;
+							this.buttonProgramStartGimbalLinearHallCalibration.Enabled = true;
+							this.buttonProgramReadVisionSensorsSNs.Enabled = true;
 						})
 					);
 				}

@@ -61,7 +61,7 @@ namespace MyMavCaliTool
             }
             comboBoxPacketGeneratorPacketType.Items.AddRange(DUML.packetTypes);
             comboBoxPacketGeneratorACK.Items.AddRange(DUML.ackTypes);
-            comboBoxPacketGeneratorEncryption.Items.AddRange(DUML.encriptionTypes);
+            comboBoxPacketGeneratorEncryption.Items.AddRange(DUML.encryptionTypes);
             foreach (string[] cmdSet in DUML.cmdSets)
                 comboBoxPacketGeneratorCmdSet.Items.Add(cmdSet[0]);
 
@@ -784,7 +784,7 @@ namespace MyMavCaliTool
 
 
 
-        private void buttonSendFactory1_Click(object sender, EventArgs e)
+        private void buttonSendEnterFactory_Click(object sender, EventArgs e)
         {
             stopPrograms = false;
             System.Threading.Thread th = new System.Threading.Thread(delegate ()
@@ -823,7 +823,7 @@ namespace MyMavCaliTool
             th.Start();
         }
 
-        private void buttonSendFactory2_Click(object sender, EventArgs e)
+        private void buttonSendExitFactory_Click(object sender, EventArgs e)
         {
             stopPrograms = false;
             System.Threading.Thread th = new System.Threading.Thread(delegate ()
@@ -1038,12 +1038,12 @@ namespace MyMavCaliTool
             Application.Exit();
         }
 
-        private void button3_Click(object sender, EventArgs e)
+        private void buttonHelp_Click(object sender, EventArgs e)
         {
             new FormHelp().Show();
         }
 
-        private void button1_Click_1(object sender, EventArgs e)
+        private void buttonAbout_Click(object sender, EventArgs e)
         {
             new FormAbout().ShowDialog();
         }

@@ -94,7 +94,7 @@ namespace DumlUsbTool.Tests
                 app.WaitLog("Set: \"Data transfer\" -> \"Filter\" = 04 0A");
                 app.WaitLog("Received: 55 1C 04 1B 04 0A 00 00 80 04 1D 00 53 54 41 4E 44 49 4E 47 49 4D 42 41 4C 31");
                 app.WaitLog("Received as ASCII: USTANDINGIMBAL1");
-                Assert.Equal("55 0E 04 66 0A 04 00 00 40 04 1D 43 81 38", app.Text("textBoxPacketGeneratprDuml"));
+                Assert.Equal("55 0E 04 66 0A 04 00 00 40 04 1D 43 81 38", app.Text("textBoxPacketGeneratorDuml"));
                 app.Click("buttonPacketGeneratorSendDuml");
                 app.WaitCount("Received: 55 1C 04 1B 04 0A", 2);
             }
@@ -110,7 +110,7 @@ namespace DumlUsbTool.Tests
                 app.WaitLog("Joint Coarse calibration: FINISHING...");
                 app.WaitLog("Gimbal calibration FAILED!");
 
-                app.Click("buttonSendFactory1");
+                app.Click("buttonSendEnterFactory");
                 app.WaitLog("Command sent. Reboot drone to run factory mode.");
                 app.Click("buttonSendReboot");
                 app.WaitText("labelConnected", "Disconnected");
@@ -123,7 +123,7 @@ namespace DumlUsbTool.Tests
                 app.WaitLog("Gimbal Auto calibration calibration: stage 6 (FINISHING)...");
                 app.WaitCount("Gimbal calibration SUCCESSFUL", 2);
 
-                app.Click("buttonSendFactory2");
+                app.Click("buttonSendExitFactory");
                 app.WaitLog("Command sent. Reboot drone to exit factory mode.");
                 app.Click("buttonSendShutdownDrone");
                 app.WaitText("labelConnected", "Disconnected");

@@ -90,8 +90,8 @@ namespace DumlUsbTool.Tests
                 app.Set("comboBoxPacketGeneratorCmdSet", "0x04");
                 Assert.Equal("0x08|Gimbal calibration", app.Text("comboBoxPacketGeneratorCmdId"));
                 app.Set("textBoxPacketGeneratorPayload", "01");
-                app.Click("buttonPacketGeneratorGenerage");
-                Assert.Equal(CalibrationPacket, app.Text("textBoxPacketGeneratprDuml"));
+                app.Click("buttonPacketGeneratorGenerate");
+                Assert.Equal(CalibrationPacket, app.Text("textBoxPacketGeneratorDuml"));
                 Assert.Equal(CalibrationPacket, File.ReadAllText(app.Get<string>("lastGeneratedPacketFileName")));
             }
         }
@@ -101,7 +101,7 @@ namespace DumlUsbTool.Tests
         {
             using (App app = new App())
             {
-                app.Set("textBoxPacketGeneratprDuml", CalibrationPacket);
+                app.Set("textBoxPacketGeneratorDuml", CalibrationPacket);
                 app.Click("buttonPacketGeneratorAnalyze");
                 string log = app.Log;
                 Assert.Contains("Provided   CRC8: 0x66  (CORRECT)", log);
@@ -113,7 +113,7 @@ namespace DumlUsbTool.Tests
                 Assert.Contains("Is valid packet: True", log);
 
                 app.Click("buttonClear");
-                app.Set("textBoxPacketGeneratprDuml", "55 0E 04 67 0A 04 00 00 40 04 08 01 BE B3");
+                app.Set("textBoxPacketGeneratorDuml", "55 0E 04 67 0A 04 00 00 40 04 08 01 BE B3");
                 app.Click("buttonPacketGeneratorAnalyze");
                 log = app.Log;
                 Assert.Contains("Provided   CRC8: 0x67  (INCORRECT!!!)", log);
@@ -127,7 +127,7 @@ namespace DumlUsbTool.Tests
         {
             using (App app = new App())
             {
-                app.Set("textBoxPacketGeneratprDuml", "55 0E 04 66 2A 04 05 00 40 04 1D 43 71 8E");
+                app.Set("textBoxPacketGeneratorDuml", "55 0E 04 66 2A 04 05 00 40 04 1D 43 71 8E");
                 app.Click("buttonPacketGeneratorParse");
                 Assert.Equal("0x0A|PC", app.Text("comboBoxPacketGeneratorSenderType"));
                 Assert.Equal("1", app.Text("numericUpDownPacketGeneratorSenderId"));
@@ -138,12 +138,12 @@ namespace DumlUsbTool.Tests
                 Assert.Equal("0x1D|Gimbal serial number", app.Text("comboBoxPacketGeneratorCmdId"));
                 Assert.Equal("43", app.Text("textBoxPacketGeneratorPayload"));
 
-                app.Set("textBoxPacketGeneratprDuml", "55 0E 04 66 0A 04 00 00 40 99 01 00 29 02");
+                app.Set("textBoxPacketGeneratorDuml", "55 0E 04 66 0A 04 00 00 40 99 01 00 29 02");
                 app.Click("buttonPacketGeneratorParse");
                 Assert.Equal("0x99", app.Text("comboBoxPacketGeneratorCmdSet"));
                 Assert.Equal("0x01", app.Text("comboBoxPacketGeneratorCmdId"));
-                app.Click("buttonPacketGeneratorGenerage");
-                Assert.Equal("55 0E 04 66 0A 04 00 00 40 99 01 00 29 02", app.Text("textBoxPacketGeneratprDuml"));
+                app.Click("buttonPacketGeneratorGenerate");
+                Assert.Equal("55 0E 04 66 0A 04 00 00 40 99 01 00 29 02", app.Text("textBoxPacketGeneratorDuml"));
             }
         }
 
@@ -153,8 +153,8 @@ namespace DumlUsbTool.Tests
             using (App app = new App())
             {
                 const string second = "55 0E 04 66 0B 2A 00 00 80 00 0B 00 FA B5";
-                app.Set("textBoxPacketGeneratprDuml", "AA 55 01 " + CalibrationPacket + " 01 55 0E 04 66 " + second + " 55");
-                app.Click("buttonFundAllDumls");
+                app.Set("textBoxPacketGeneratorDuml", "AA 55 01 " + CalibrationPacket + " 01 55 0E 04 66 " + second + " 55");
+                app.Click("buttonFindAllDumls");
                 string[] found = app.Log.Split('\n').Where(l => l.StartsWith("Valid packets: ")).ToArray();
                 Assert.Equal(new[] { "Valid packets: " + CalibrationPacket, "Valid packets: " + second }, found);
             }
@@ -167,13 +167,13 @@ namespace DumlUsbTool.Tests
             {
                 app.Set("textBoxRxFilter", "0A 04");
                 app.Set("textBoxDataToSend", "48");
-                app.Set("textBoxPacketGeneratprDuml", CalibrationPacket);
+                app.Set("textBoxPacketGeneratorDuml", CalibrationPacket);
                 app.Click("buttonConnect");
                 app.Click("buttonClearFilter");
                 app.Click("buttonClearDataToSend");
                 app.Click("buttonDumlClear");
                 app.Click("buttonClear");
-                Assert.Equal("", app.Text("textBoxRxFilter") + app.Text("textBoxDataToSend") + app.Text("textBoxPacketGeneratprDuml") + app.Log);
+                Assert.Equal("", app.Text("textBoxRxFilter") + app.Text("textBoxDataToSend") + app.Text("textBoxPacketGeneratorDuml") + app.Log);
                 Assert.Equal("Total received: 0 bytes", app.Text("labelTotalReceived"));
             }
         }
@@ -183,11 +183,11 @@ namespace DumlUsbTool.Tests
         {
             using (App app = new App())
             {
-                app.Click("button3");
+                app.Click("buttonHelp");
                 app.CloseWindow("Help");
-                app.ClickAsync("button1");
+                app.ClickAsync("buttonAbout");
                 app.CloseWindow("About");
-                foreach (string button in new[] { "buttonFormatHelp", "buttonFormatHelp2", "button2", "button4", "buttonPacketGeneratorFormatHemp", "button5" })
+                foreach (string button in new[] { "buttonFormatHelp", "buttonFormatHelp2", "button2", "button4", "buttonPacketGeneratorFormatHelp", "button5" })
                 {
                     app.ClickAsync(button);
                     app.CloseWindow("");
@@ -217,12 +217,12 @@ namespace DumlUsbTool.Tests
                 app.Set("textBoxConverterHex", "48 4");
                 app.WaitLog("Error converting: The binary key cannot have an odd number of digits");
                 app.Set("comboBoxPacketGeneratorSenderType", " ");
-                app.Click("buttonPacketGeneratorGenerage");
+                app.Click("buttonPacketGeneratorGenerate");
                 app.WaitLog("Error generating packet:  Error reading SenderType and SenderIndex:  SenderType can't be empty.");
                 app.Set("comboBoxPacketGeneratorSenderType", "0x0A");
                 app.Set("textBoxPacketGeneratorPayload", "01");
-                app.Click("buttonPacketGeneratorGenerage");
-                Assert.Equal(CalibrationPacket, app.Text("textBoxPacketGeneratprDuml"));
+                app.Click("buttonPacketGeneratorGenerate");
+                Assert.Equal(CalibrationPacket, app.Text("textBoxPacketGeneratorDuml"));
             }
         }
     }

@@ -12,7 +12,7 @@ namespace DumlUsbTool.Tests
     {
         private static readonly string[] ProgramButtons =
         {
-            "buttonPrigramStartGimbalJointCoarseCalibration", "buttonPrigramStartGimbalLinearHallCalibration", "buttonPrigramReadVisionSensorsSNs"
+            "buttonProgramStartGimbalJointCoarseCalibration", "buttonProgramStartGimbalLinearHallCalibration", "buttonProgramReadVisionSensorsSNs"
         };
 
         private static bool AnyProgramButtonEnabled(App app)
@@ -30,7 +30,7 @@ namespace DumlUsbTool.Tests
         {
             using (App app = new App())
             {
-                app.Click("buttonPrigramStartGimbalJointCoarseCalibration");
+                app.Click("buttonProgramStartGimbalJointCoarseCalibration");
                 Assert.False(AnyProgramButtonEnabled(app));
                 string log = app.WaitLog("FINISHED.", 90);
                 foreach (string line in new[] { "Stage 1 of 4", "Ready to connect!", "Joint Coarse calibration: YAW...", "Joint Coarse calibration: FINISHING...",
@@ -48,7 +48,7 @@ namespace DumlUsbTool.Tests
         {
             using (App app = new App())
             {
-                app.Click("buttonPrigramStartGimbalLinearHallCalibration");
+                app.Click("buttonProgramStartGimbalLinearHallCalibration");
                 string log = app.WaitLog("FINISHED.", 90);
                 foreach (string line in new[] { "Stage 1 of 3", "Linear Hall calibration: SCANNING...", "Gimbal calibration SUCCESSFUL!", "Stage 3 of 3" })
                     Assert.Contains(line, log);
@@ -62,7 +62,7 @@ namespace DumlUsbTool.Tests
         {
             using (App app = new App())
             {
-                app.Click("buttonPrigramReadVisionSensorsSNs");
+                app.Click("buttonProgramReadVisionSensorsSNs");
                 Assert.False(AnyProgramButtonEnabled(app));
                 string log = app.WaitLog("FINISHED.", 90);
                 WaitProgramButtonsEnabled(app);
@@ -78,7 +78,7 @@ namespace DumlUsbTool.Tests
             using (App app = new App())
             {
                 StandInDrone.Detach();
-                app.Click("buttonPrigramStartGimbalLinearHallCalibration");
+                app.Click("buttonProgramStartGimbalLinearHallCalibration");
                 app.WaitLog("Wait while drone connected...");
                 app.Click("buttonStopProgram");
                 app.WaitLog("Program stopped by user.");
