@@ -13,26 +13,26 @@ namespace MyMavCaliTool
     {
         /// <summary>
         /// Explains a packet field by field in the log, and each block runs only when the buffer is
-        /// long enough for its field, so a short buffer prints just the fields it holds. With v
+        /// long enough for its field, so a short buffer prints just the fields it holds. With verbose
         /// false, only the summary lines still print: length, sender, receiver, packet type,
         /// encryption, command names, payload length and both CRC results.
         /// </summary>
-        private void analyzePacket(byte[] bytes, bool v=true)
+        private void analyzePacket(byte[] bytes, bool verbose = true)
         {
             try
             {
-                if (v)
+                if (verbose)
                 {
                     log("ASCII: " + asciiFromBytes(bytes));
                 }
                 if (bytes.Length > 0)
                 {
                     byte b0 = bytes[0];
-                    if (v)
+                    if (verbose)
                     {
                         log(getStringFromBytes(new byte[] { bytes[0] }, "HEX") + " - Start Of Field identificator");
                     }
-                    if (v)
+                    if (verbose)
                     {
                         log(b0 == 85 ? "    This is StartOfField sign" : "   This is not a DUML command");
                     }
@@ -44,111 +44,110 @@ namespace MyMavCaliTool
                     // and version 1.
                     ushort u16PacketLenAndVersion = BitConverter.ToUInt16(bytes, 1);
 
-                    if (v)
+                    if (verbose)
                     {
                         log(getStringFromBytes(new byte[] { bytes[1], bytes[2] }, "HEX") + " - Packet Length And protocol version");
                     }
-                    if (v)
+                    if (verbose)
                     {
                         log("    Bin value: " + bytesToBinaryString(new byte[] { bytes[1], bytes[2] }));
                     }
-                    if (v)
+                    if (verbose)
                     {
                         log("    Decimal value: " + u16PacketLenAndVersion.ToString());
                     }
                     log("    Packet Length: " + (u16PacketLenAndVersion & 1023).ToString());
-                    if (v)
+                    if (verbose)
                     {
                         log("    Protocol version: " + ((u16PacketLenAndVersion & 64512) >> 10).ToString());
                     }
                 }
                 if (bytes.Length > 3)
                 {
-                    byte b1 = bytes[3];
+                    byte providedCrc8 = bytes[3];
                     // The CRC8 in byte 3 covers only the start byte and the two length/version
                     // bytes.
-                    byte[] firtTreeBytes = new byte[] { bytes[0], bytes[1], bytes[2] };
-                    byte crc8 = DUML.calc_pkt55_crc8_checksum(firtTreeBytes);
-                    if (v)
+                    byte[] firstThreeBytes = new byte[] { bytes[0], bytes[1], bytes[2] };
+                    byte crc8 = DUML.calc_pkt55_crc8_checksum(firstThreeBytes);
+                    if (verbose)
                     {
                         log(getStringFromBytes(new byte[] { bytes[3] }, "HEX") + " - CRC8 of first 3 bytes");
                     }
-                    if (v)
+                    if (verbose)
                     {
-                        log("    Data to build CRC8: " + getStringFromBytes(firtTreeBytes, "HEX"));
+                        log("    Data to build CRC8: " + getStringFromBytes(firstThreeBytes, "HEX"));
                     }
-                    if (v)
+                    if (verbose)
                     {
                         log("    Calculated CRC8: 0x" + getStringFromBytes(new byte[] { crc8 }, "HEX"));
                     }
-                    if (v)
+                    if (verbose)
                     {
-                        log("    Provided   CRC8: 0x" + getStringFromBytes(new byte[] { b1 }, "HEX") + (b1 == crc8 ? "  (CORRECT)" : "  (INCORRECT!!!)"));
+                        log("    Provided   CRC8: 0x" + getStringFromBytes(new byte[] { providedCrc8 }, "HEX") + (providedCrc8 == crc8 ? "  (CORRECT)" : "  (INCORRECT!!!)"));
                     }
                 }
                 if (bytes.Length > 4)
                 {
-                    byte b2 = bytes[4];
-                    // Bits 5-7 are moved into the variable named Type and bits 0-4 into the one
-                    // named Index. The 0-4 value is the one looked up in devTypes, and it matches
-                    // the type that generatePacketFromForm puts in bits 0-4.
-                    byte senderType = (byte)((b2 & 224) >> 5);
-                    byte senderIndex = (byte)(b2 & 31);
-                    if (v)
+                    byte senderInfo = bytes[4];
+                    // Bits 5-7 hold the index and bits 0-4 the type looked up in devTypes, the
+                    // layout that generatePacketFromForm writes.
+                    byte senderIndex = (byte)((senderInfo & 224) >> 5);
+                    byte senderType = (byte)(senderInfo & 31);
+                    if (verbose)
                     {
-                        log(getStringFromBytes(new byte[] { b2 }, "HEX") + " - SENDER TYPE AND INDEX");
+                        log(getStringFromBytes(new byte[] { senderInfo }, "HEX") + " - SENDER TYPE AND INDEX");
                     }
-                    if (v)
+                    if (verbose)
                     {
-                        log("    Bin value: " + bytesToBinaryString(new byte[] { b2 }));
+                        log("    Bin value: " + bytesToBinaryString(new byte[] { senderInfo }));
                     }
-                    log("    Sender: 0x" + getStringFromBytes(new byte[] { senderIndex }, "HEX") + " = " + (senderIndex >= DUML.devTypes.Length ? "Unknown" : DUML.devTypes[senderIndex]) + ", index[" + senderType + "]");
+                    log("    Sender: 0x" + getStringFromBytes(new byte[] { senderType }, "HEX") + " = " + (senderType >= DUML.devTypes.Length ? "Unknown" : DUML.devTypes[senderType]) + ", index[" + senderIndex + "]");
                 }
                 if (bytes.Length > 5)
                 {
-                    byte b3 = bytes[5];
-                    byte receiverType = (byte)((b3 & 224) >> 5);
-                    byte receiverIndex = (byte)(b3 & 31);
-                    if (v)
+                    byte receiverInfo = bytes[5];
+                    byte receiverIndex = (byte)((receiverInfo & 224) >> 5);
+                    byte receiverType = (byte)(receiverInfo & 31);
+                    if (verbose)
                     {
-                        log(getStringFromBytes(new byte[] { b3 }, "HEX") + " - RECEIVER TYPE AND INDEX");
+                        log(getStringFromBytes(new byte[] { receiverInfo }, "HEX") + " - RECEIVER TYPE AND INDEX");
                     }
-                    if (v)
+                    if (verbose)
                     {
-                        log("    Bin value: " + bytesToBinaryString(new byte[] { b3 }));
+                        log("    Bin value: " + bytesToBinaryString(new byte[] { receiverInfo }));
                     }
-                    log("    Receiver: 0x" + getStringFromBytes(new byte[] { receiverIndex }, "HEX") + " = " + (receiverIndex >= DUML.devTypes.Length ? "Unknown" : DUML.devTypes[receiverIndex]) + ", index[" + receiverType + "]");
+                    log("    Receiver: 0x" + getStringFromBytes(new byte[] { receiverType }, "HEX") + " = " + (receiverType >= DUML.devTypes.Length ? "Unknown" : DUML.devTypes[receiverType]) + ", index[" + receiverIndex + "]");
                 }
                 if (bytes.Length > 7)
                 {
                     ushort u16packetNumber = BitConverter.ToUInt16(bytes, 6);
-                    if (v)
+                    if (verbose)
                     {
                         log(getStringFromBytes(new byte[] { bytes[6], bytes[7] }, "HEX") + " - SEQUENCE NUMBER");
                     }
-                    if (v)
+                    if (verbose)
                     {
                         log("    Sequence number: " + u16packetNumber.ToString());
                     }
                 }
                 if (bytes.Length > 8)
                 {
-                    byte b4 = bytes[8];
+                    byte packetOptions = bytes[8];
                     // Bit 7 is the packet type, bits 5-6 the ACK type and bits 0-2 the encryption.
                     // Bits 3-4 are not shown.
-                    byte packetType = (byte)(b4 >> 7);
-                    byte ackType = (byte)((b4 >> 5) & 3);
-                    byte encryptionType = (byte)(b4 & 7);
-                    if (v)
+                    byte packetType = (byte)(packetOptions >> 7);
+                    byte ackType = (byte)((packetOptions >> 5) & 3);
+                    byte encryptionType = (byte)(packetOptions & 7);
+                    if (verbose)
                     {
-                        log(getStringFromBytes(new byte[] { b4 }, "HEX") + " - Packet type, required acknowledgement, encryption");
+                        log(getStringFromBytes(new byte[] { packetOptions }, "HEX") + " - Packet type, required acknowledgement, encryption");
                     }
-                    if (v)
+                    if (verbose)
                     {
-                        log("    Bin value: " + bytesToBinaryString(new byte[] { b4 }));
+                        log("    Bin value: " + bytesToBinaryString(new byte[] { packetOptions }));
                     }
                     log("    Packet type: " + packetType + " = " + (packetType >= DUML.packetTypes.Length ? "Unknown" : DUML.packetTypes[packetType]));
-                    if (v)
+                    if (verbose)
                     {
                         log("    ACK type: " + ackType + " = " + (ackType >= DUML.ackTypes.Length ? "Unknown" : DUML.ackTypes[ackType]));
                     }
@@ -156,12 +155,12 @@ namespace MyMavCaliTool
                 }
                 if (bytes.Length > 10)
                 {
-                    byte b5 = bytes[9];
-                    byte b6 = bytes[10];
+                    byte cmdSet = bytes[9];
+                    byte cmdId = bytes[10];
                     bool cmdSetFound = false;
-                    if (v)
+                    if (verbose)
                     {
-                        log(getStringFromBytes(new byte[] { b5 }, "HEX") + " - CMD Set");
+                        log(getStringFromBytes(new byte[] { cmdSet }, "HEX") + " - CMD Set");
                     }
 
                     // Each cmdSets row holds "hex|name" entries. Element 0 is the command set and
@@ -169,34 +168,34 @@ namespace MyMavCaliTool
                     // match only for the ID search below, not for the set name.
                     for (int m = 0; m < DUML.cmdSets.GetLength(0); m++)
                     {
-                        if ((getBytesFromString(DUML.cmdSets[m][0].Split("|")[0], "HEX"))[0] == b5 && DUML.cmdSets[m][0].Contains("|"))
+                        if ((getBytesFromString(DUML.cmdSets[m][0].Split("|")[0], "HEX"))[0] == cmdSet && DUML.cmdSets[m][0].Contains("|"))
                         {
-                            log("    CMD Set: 0x" + getStringFromBytes(new byte[] { b5 }, "HEX") + " = " + DUML.cmdSets[m][0].Split("|")[1]);
+                            log("    CMD Set: 0x" + getStringFromBytes(new byte[] { cmdSet }, "HEX") + " = " + DUML.cmdSets[m][0].Split("|")[1]);
                             cmdSetFound = true;
                         }
                     }
                     if (!cmdSetFound)
                     {
-                        log("    CMD Set: 0x" + getStringFromBytes(new byte[] { b5 }, "HEX"));
+                        log("    CMD Set: 0x" + getStringFromBytes(new byte[] { cmdSet }, "HEX"));
                     }
 
                     bool cmdIdFound = false;
-                    if (v)
+                    if (verbose)
                     {
-                        log(getStringFromBytes(new byte[] { b6 }, "HEX") + " - CMD ID");
+                        log(getStringFromBytes(new byte[] { cmdId }, "HEX") + " - CMD ID");
                     }
 
                     // The ID search runs only inside rows whose set byte matches, because the same
                     // ID byte means different commands in different sets.
                     for (int m = 0; m < DUML.cmdSets.GetLength(0); m++)
                     {
-                        if ((getBytesFromString(DUML.cmdSets[m][0].Split("|")[0], "HEX"))[0] == b5)
+                        if ((getBytesFromString(DUML.cmdSets[m][0].Split("|")[0], "HEX"))[0] == cmdSet)
                         {
                             for (int n = 1; n < DUML.cmdSets[m].GetLength(0); n++)
                             {
-                                if ((getBytesFromString(DUML.cmdSets[m][n].Split("|")[0], "HEX"))[0] == b6)
+                                if ((getBytesFromString(DUML.cmdSets[m][n].Split("|")[0], "HEX"))[0] == cmdId)
                                 {
-                                    log("    CMD ID: 0x" + getStringFromBytes(new byte[] { b6 }, "HEX") + " = " + DUML.cmdSets[m][n].Split("|")[1]);
+                                    log("    CMD ID: 0x" + getStringFromBytes(new byte[] { cmdId }, "HEX") + " = " + DUML.cmdSets[m][n].Split("|")[1]);
                                     cmdIdFound = true;
                                 }
                             }
@@ -204,7 +203,7 @@ namespace MyMavCaliTool
                     }
                     if (!cmdIdFound)
                     {
-                        log("    CMD ID: 0x" + getStringFromBytes(new byte[] { b6 }, "HEX"));
+                        log("    CMD ID: 0x" + getStringFromBytes(new byte[] { cmdId }, "HEX"));
                     }
                 }
                 // More than 13 bytes means there is at least one payload byte between the 11-byte
@@ -216,9 +215,9 @@ namespace MyMavCaliTool
                     int m = (bytes.Length - 2) - 11;
                     byte[] payload = new byte[m];
                     Array.Copy(bytes, 11, payload, 0, m); //index in "src", index in "dst"
-                    if (v)
+                    if (verbose)
                         log(getStringFromBytes(payload, "HEX") + " - Payload");
-                    if (v)
+                    if (verbose)
                         log("    Payload as ASCII: " + getStringFromBytes(payload, "ASCII"));
                     // The hex shown here is the length cast to one byte, so payloads of 256 bytes
                     // or more wrap in this display.
@@ -237,7 +236,7 @@ namespace MyMavCaliTool
                     // with the last two packet bytes, so on a little-endian machine the low byte
                     // comes first.
                     byte[] calculatedCrc = BitConverter.GetBytes(DUML.calc_pkt55_CRC16_checksum(dataForCrc));
-                    if (v)
+                    if (verbose)
                         log(getStringFromBytes(crcFromPacket, "HEX") + " - CRC16 of all packet");
 
                     log("    CRC16 from packet: " + getStringFromBytes(crcFromPacket, "HEX"));
@@ -340,13 +339,13 @@ namespace MyMavCaliTool
         /// lastGeneratedPacketFileName, and returns it. Each step rethrows with a label naming the
         /// field, so the caller logs which input failed.
         /// </summary>
-        private byte[] generatePacketFromForm(bool v)
+        private byte[] generatePacketFromForm(bool verbose)
         {
-            ushort u16PacketPayloadLength = 0;
+            ushort u16PacketLength = 0;
             byte[] packet;
             byte b0 = 0x55;
             byte[] u16PacketLenAndVersionBytes;
-            byte b1StartOfField;
+            byte headCrc8;
 
             //SenderInfo:
             byte b2SenderInfo = 0;
@@ -366,7 +365,7 @@ namespace MyMavCaliTool
                 // Type 0x0A with index 1 gives 0x2A. Values past 3 or 5 bits are cut off.
                 b2SenderInfo = (byte)((b2SenderInfo & 31) | ((senderIndex & 7) << 5));
                 b2SenderInfo = (byte)((b2SenderInfo & 224) | (senderType & 31));
-                if (v)
+                if (verbose)
                     log("packetSender:    Type=0x" + getStringFromBytes(new byte[] { senderType }, "HEX") + "    Index=0x" + getStringFromBytes(new byte[] { senderIndex }, "HEX") + "    info=0x" + getStringFromBytes(new byte[] { b2SenderInfo }, "HEX"));
             }
             catch (Exception e)
@@ -384,7 +383,7 @@ namespace MyMavCaliTool
                 // Same layout as the sender byte: index in bits 5-7, type in bits 0-4.
                 b3ReceiverInfo = (byte)((b3ReceiverInfo & 31) | ((receiverIndex & 7) << 5));
                 b3ReceiverInfo = (byte)((b3ReceiverInfo & 224) | (receiverType & 31));
-                if (v)
+                if (verbose)
                     log("packetReceiver:    Type=0x" + getStringFromBytes(new byte[] { receiverType }, "HEX") + "    Index=0x" + getStringFromBytes(new byte[] { receiverIndex }, "HEX") + "    info=0x" + getStringFromBytes(new byte[] { b3ReceiverInfo }, "HEX"));
             }
             catch (Exception e)
@@ -398,7 +397,7 @@ namespace MyMavCaliTool
                 // The sequence number is written little-endian into bytes 6-7 on the usual
                 // little-endian hosts.
                 u16SequenceNumber = BitConverter.GetBytes((ushort)numericUpDownPacketGeneratorSequenceNumber.Value);
-                if (v)
+                if (verbose)
                     log("sequenceNumber:    " + getStringFromBytes(u16SequenceNumber, "HEX"));
 
             }
@@ -412,7 +411,7 @@ namespace MyMavCaliTool
             {
                 // The combo box positions are used directly as the field values, so the list order
                 // must match DUML.packetTypes, ackTypes and encryptionTypes. With no selection, -1
-                // cast to byte is 255, and the array lookup in the log throws when v is true.
+                // cast to byte is 255, and the array lookup in the log throws when verbose is true.
                 byte packetType = (byte)comboBoxPacketGeneratorPacketType.SelectedIndex;
                 byte packetACK = (byte)comboBoxPacketGeneratorACK.SelectedIndex;
                 byte packetEncryption = (byte)comboBoxPacketGeneratorEncryption.SelectedIndex;
@@ -421,7 +420,7 @@ namespace MyMavCaliTool
                 b8 = (byte)((b8 & 127) | ((packetType & 1) << 7));
                 b8 = (byte)((b8 & 159) | ((packetACK & 3) << 5));
                 b8 = (byte)((b8 & 248) | (packetEncryption & 7));
-                if (v)
+                if (verbose)
                     log("type: " + packetType + " (" + DUML.packetTypes[packetType] + "), ACK: " + packetACK + " (" + DUML.ackTypes[packetACK] + "), encryption: " + packetEncryption + " (" + DUML.encryptionTypes[packetEncryption] + "), byte: " + getStringFromBytes(new byte[] { b8 }, "HEX"));
             }
             catch (Exception e)
@@ -434,9 +433,9 @@ namespace MyMavCaliTool
             {
                 cmdSet = (getBytesFromString(comboBoxPacketGeneratorCmdSet.Text.Split("|")[0], "HEX"))[0];
                 cmdId = (getBytesFromString(comboBoxPacketGeneratorCmdId.Text.Split("|")[0], "HEX"))[0];
-                if (v)
+                if (verbose)
                     log("commandSet: 0x" + getStringFromBytes(new byte[] { cmdSet }, "HEX"));
-                if (v)
+                if (verbose)
                     log("commandId: 0x" + getStringFromBytes(new byte[] { cmdId }, "HEX"));
             }
             catch (Exception e)
@@ -452,7 +451,7 @@ namespace MyMavCaliTool
                 byteArrayPayload = new byte[1];
                 if (textBoxPacketGeneratorPayload.Text.Length != 0)
                     byteArrayPayload = getBytesFromString(textBoxPacketGeneratorPayload.Text, "HEX");
-                if (v)
+                if (verbose)
                     log("Payload HEX: " + getStringFromBytes(byteArrayPayload, "HEX"));
             }
             catch (Exception e)
@@ -465,17 +464,17 @@ namespace MyMavCaliTool
             {
                 // Total length is 11 header bytes plus the payload plus 2 CRC bytes. A 3-byte
                 // payload gives 16.
-                u16PacketPayloadLength = (ushort)(11 + byteArrayPayload.Length + 2);
+                u16PacketLength = (ushort)(11 + byteArrayPayload.Length + 2);
                 ushort u16Version = 1;
-                ushort u16PacketLenAndVersionUshort = (ushort)0;
+                ushort u16PacketLenAndVersionUshort = 0;
                 // Version 1 goes into the top 6 bits and the length into the low 10. Length 16
                 // gives 0x0410, written as bytes 10 04. Lengths over 1023 lose their high bits
                 // here, though the array below still uses the full length.
                 u16PacketLenAndVersionUshort = (ushort)((u16PacketLenAndVersionUshort & 1023) | ((u16Version & 63) << 10));
-                u16PacketLenAndVersionUshort = (ushort)((u16PacketLenAndVersionUshort & 64512) | ((u16PacketPayloadLength) & 1023));
+                u16PacketLenAndVersionUshort = (ushort)((u16PacketLenAndVersionUshort & 64512) | ((u16PacketLength) & 1023));
                 u16PacketLenAndVersionBytes = BitConverter.GetBytes(u16PacketLenAndVersionUshort);
-                if (v)
-                    log("Length: " + u16PacketPayloadLength + ",    " +
+                if (verbose)
+                    log("Length: " + u16PacketLength + ",    " +
                     "Version: " + u16Version + ",    " +
                     "packetLengthAndVersionUshort: " + u16PacketLenAndVersionUshort + ",    " +
                     "packetLengthAndVersion HEX: " + getStringFromBytes(u16PacketLenAndVersionBytes, "HEX")
@@ -492,9 +491,9 @@ namespace MyMavCaliTool
                 // The CRC8 must be computed over the finished first three bytes, so it has to come
                 // after the length and version.
                 byte[] head = new byte[] { b0, u16PacketLenAndVersionBytes[0], u16PacketLenAndVersionBytes[1] };
-                b1StartOfField = DUML.calc_pkt55_crc8_checksum(head);
-                if (v)
-                    log("head: " + getStringFromBytes(head, "HEX") + ",    CRC8: 0x" + getStringFromBytes(new byte[] { b1StartOfField }, "HEX"));
+                headCrc8 = DUML.calc_pkt55_crc8_checksum(head);
+                if (verbose)
+                    log("head: " + getStringFromBytes(head, "HEX") + ",    CRC8: 0x" + getStringFromBytes(new byte[] { headCrc8 }, "HEX"));
             }
             catch (Exception e)
             {
@@ -505,11 +504,11 @@ namespace MyMavCaliTool
             try
             {
 
-                packet = new byte[u16PacketPayloadLength]; // create packet with correct length
+                packet = new byte[u16PacketLength]; // create packet with correct length
                 packet[0] = b0;
                 packet[1] = u16PacketLenAndVersionBytes[0];
                 packet[2] = u16PacketLenAndVersionBytes[1];
-                packet[3] = b1StartOfField;
+                packet[3] = headCrc8;
                 packet[4] = b2SenderInfo;
                 packet[5] = b3ReceiverInfo;
                 packet[6] = u16SequenceNumber[0];
@@ -520,14 +519,14 @@ namespace MyMavCaliTool
                 Array.Copy(byteArrayPayload, 0, packet, 11, byteArrayPayload.Length); //index in "src", index in "dst"
 
                 //CRC16
-                var dataForCRC16 = new byte[u16PacketPayloadLength - 2];
+                var dataForCRC16 = new byte[u16PacketLength - 2];
                 Array.Copy(packet, 0, dataForCRC16, 0, dataForCRC16.Length);
                 byte[] u16crc16Bytes = BitConverter.GetBytes(DUML.calc_pkt55_CRC16_checksum(dataForCRC16));
                 Array.Copy(u16crc16Bytes, 0, packet, 11 + byteArrayPayload.Length, 2);
 
-                if (v)
+                if (verbose)
                     log("packet CRC16 HEX: " + getStringFromBytes(u16crc16Bytes, "HEX"));
-                if (v)
+                if (verbose)
                     log("packet HEX: " + getStringFromBytes(packet, "HEX"));
             }
             catch (Exception e)
@@ -644,8 +643,8 @@ namespace MyMavCaliTool
             byte cmdSet = DUML.getCmdSet(bytes);
             byte cmdId = DUML.getCmdId(bytes);
 
-            bool m_flag = false;
-            bool n_flag = false;
+            bool cmdSetFound = false;
+            bool cmdIdFound = false;
             for (int m = 0; m < DUML.cmdSets.GetLength(0); m++)
             {
                 if ((getBytesFromString(DUML.cmdSets[m][0].Split("|")[0], "HEX"))[0] == cmdSet )
@@ -653,7 +652,7 @@ namespace MyMavCaliTool
                     // The set is selected before the ID is looked up, because the ID position
                     // refers to the ID list of that set.
                     comboBoxPacketGeneratorCmdSet.SelectedIndex = m;
-                    m_flag = true;
+                    cmdSetFound = true;
                     for (int n = 1; n < DUML.cmdSets[m].GetLength(0); n++)
                     {
                         if ((getBytesFromString(DUML.cmdSets[m][n].Split("|")[0], "HEX"))[0] == cmdId)
@@ -661,18 +660,18 @@ namespace MyMavCaliTool
                             // The ID list holds the entries from element 1 onward, so element n
                             // sits at position n - 1.
                             comboBoxPacketGeneratorCmdId.SelectedIndex = n - 1;
-                            n_flag = true;
+                            cmdIdFound = true;
                         }
                     }
                 }
             }
             // A set or ID that is not in the tables is shown as raw hex text instead of a
             // selection.
-            if (!m_flag)
+            if (!cmdSetFound)
             {
                 comboBoxPacketGeneratorCmdSet.Text = "0x" + getStringFromBytes(cmdSet, "HEX");
             }
-            if (!n_flag)
+            if (!cmdIdFound)
             {
                 comboBoxPacketGeneratorCmdId.Text = "0x" + getStringFromBytes(cmdId, "HEX");
             }
@@ -721,8 +720,8 @@ namespace MyMavCaliTool
         {
             try
             {
-                byte b0 = 0;
-                byte b1 = 0;
+                byte senderInfo = 0;
+                byte receiverInfo = 0;
                 // Try to parse sender:
                 try
                 {
@@ -732,8 +731,8 @@ namespace MyMavCaliTool
                     byte senderIndex = (byte)numericUpDownPacketGeneratorSenderId.Value;
                     // Builds the address bytes with the same bit layout as generatePacketFromForm:
                     // index in bits 5-7, type in bits 0-4.
-                    b0 = (byte)((b0 & 31) | ((senderIndex & 7) << 5));
-                    b0 = (byte)((b0 & 224) | (senderType & 31));
+                    senderInfo = (byte)((senderInfo & 31) | ((senderIndex & 7) << 5));
+                    senderInfo = (byte)((senderInfo & 224) | (senderType & 31));
                 }
                 catch (Exception e)
                 {
@@ -746,8 +745,8 @@ namespace MyMavCaliTool
                         throw new Exception("ReceiverType can't be empty.");
                     byte receiverType = (getBytesFromString(comboBoxPacketGeneratorReceiverType.Text.Split("|")[0], "HEX"))[0];
                     byte receiverIndex = (byte)numericUpDownPacketGeneratorReceiverId.Value;
-                    b1 = (byte)((b1 & 31) | ((receiverIndex & 7) << 5));
-                    b1 = (byte)((b1 & 224) | (receiverType & 31));
+                    receiverInfo = (byte)((receiverInfo & 31) | ((receiverIndex & 7) << 5));
+                    receiverInfo = (byte)((receiverInfo & 224) | (receiverType & 31));
                 }
                 catch (Exception e)
                 {
@@ -770,7 +769,7 @@ namespace MyMavCaliTool
                 }
                 // The receiver byte comes first and the sender byte second. That is the order in
                 // bytes 4-5 of a reply, where the roles are swapped.
-                string s = getStringFromBytes(new byte[] { b1, b0 }, "HEX");
+                string s = getStringFromBytes(new byte[] { receiverInfo, senderInfo }, "HEX");
                 // Each setting is changed and logged only if it differs, so repeated sends do not
                 // flood the log.
                 if (textBoxRxFilter.Text.Equals(s) == false)

@@ -656,7 +656,7 @@ namespace MyMavCaliTool
         }
 
         //Do gimbal Joint Coarse calibration
-        private void buttonProgramStartGimbalJointCoarseCalibration_Click(System.Object sender, System.EventArgs e)
+        private void buttonProgramStartGimbalJointCoarseCalibration_Click(object sender, EventArgs e)
         {
             // The program buttons are disabled so that only one program sequence runs at a time;
             // the finally block turns them back on.

@@ -53,7 +53,7 @@ namespace MyMavCaliTool
 					log("================= Stage 2 of 3: Read vision sensors SNs...");
 					// The serials are kept here and logged only after the drone has left factory
 					// mode and powered off.
-					string mavic_bytes = getVisionSensorsSN();
+					string visionSensorsSNs = getVisionSensorsSN();
 					Thread.Sleep(1000);
 
 					log("================= Stage 3 of 3: Exit drone from factory mode...");
@@ -64,7 +64,7 @@ namespace MyMavCaliTool
 
 					log("================= FINISHED.");
 					log("Now you can disconnect cable Here's SNs:");
-					log(mavic_bytes);
+					log(visionSensorsSNs);
 				}
 				catch(Exception exc)
 				{
@@ -125,7 +125,7 @@ namespace MyMavCaliTool
 					log("================= Stage 2 of 3: Do gimbal Linear Hall calibration...");
 					// The result only decides whether the success box is shown; exit from factory
 					// mode and power-off run either way.
-					bool callibrated = program_CalibrateGimbalLinearHall();
+					bool calibrated = program_CalibrateGimbalLinearHall();
 					Thread.Sleep(1000);
 
 					log("================= Stage 3 of 3: Exit drone from factory mode...");
@@ -135,7 +135,7 @@ namespace MyMavCaliTool
 					Thread.Sleep(1000);
 
 					log("================= FINISHED.");
-					if(callibrated == true)
+					if(calibrated)
 					{
 					    log("Now you can disconnect cable and check everything.");
 

@@ -295,7 +295,7 @@ namespace MyMavCaliTool
 
         public static int GetHexVal(char hex)
         {
-            int val = (int)hex;
+            int val = hex;
             // Maps '0'-'9' by subtracting 48, 'A'-'F' by subtracting 55 and 'a'-'f' by subtracting
             // 87. For example 'B' (66) and 'b' (98) both give 11. Only hex digits give a result in
             // 0..15.
@@ -511,16 +511,16 @@ namespace MyMavCaliTool
                             UsbConfigInfo config = MyUsbDevice.Configs[configNum];
                             if (detailedLog) { log(config.ToString()); }
 
-                            var ReadOnlyCollectionInterfaceInfo = config.InterfaceInfoList;
-                            for (int interfaceNum = 0; interfaceNum < ReadOnlyCollectionInterfaceInfo.Count; interfaceNum++)
+                            var interfaceInfoList = config.InterfaceInfoList;
+                            for (int interfaceNum = 0; interfaceNum < interfaceInfoList.Count; interfaceNum++)
                             {
-                                var interfaceInfo = ReadOnlyCollectionInterfaceInfo[interfaceNum];
+                                var interfaceInfo = interfaceInfoList[interfaceNum];
                                 if (detailedLog) { log(interfaceInfo.ToString()); }
 
-                                var epReadOnlyCollection = interfaceInfo.EndpointInfoList;
-                                for (int endPointNum = 0; endPointNum < epReadOnlyCollection.Count; endPointNum++)
+                                var endpointInfoList = interfaceInfo.EndpointInfoList;
+                                for (int endPointNum = 0; endPointNum < endpointInfoList.Count; endPointNum++)
                                 {
-                                    if (detailedLog) { log(epReadOnlyCollection[endPointNum].ToString()); }
+                                    if (detailedLog) { log(endpointInfoList[endPointNum].ToString()); }
                                 }
                             }
                         }
@@ -957,12 +957,12 @@ namespace MyMavCaliTool
 
             log("Start reading vision camera SNs...");
 
-            foreach (Pair<String, string> we in cameras)
+            foreach (Pair<String, string> camera in cameras)
             {
                 var result = sendAndReceive(
                    addCrc16(StringToByteArrayFastest(
                        "55 1C 04 1B 2A 12 00 00 40 24 26 0F 00 00 00 00 00 00 00 00 00 00 00 A1 " +
-                        we.Item1)), 
+                        camera.Item1)), 
                    StringToByteArrayFastest(
                        "55 31 04 53 12"
                     ));
@@ -976,14 +976,14 @@ namespace MyMavCaliTool
                     {
                         log("Got SN: " + getStringFromBytes(snBytes, "HEX"));
                     }
-                    log("Got SN: " + we.Item2 + " = " + getStringFromBytes(snBytes, "ASCII"));
+                    log("Got SN: " + camera.Item2 + " = " + getStringFromBytes(snBytes, "ASCII"));
                     // Item1 held the request selector and is reused here to hold the result text
                     // for the summary below.
-                    we.Item1 = getStringFromBytes(snBytes, "ASCII");
+                    camera.Item1 = getStringFromBytes(snBytes, "ASCII");
                 }
                 else
                 {
-                    we.Item1 = "No answer";
+                    camera.Item1 = "No answer";
                 }
 
                 // A 100 ms gap between camera requests.
@@ -994,18 +994,18 @@ namespace MyMavCaliTool
             {
                 // log returns the text it wrote, so the summary is both logged and returned.
                 var result = log("=========== Results: ==========")+"\n";
-                foreach (Pair<String, string> we in cameras)
+                foreach (Pair<String, string> camera in cameras)
                 {
-                    result = result + log(we.Item2 + ": " + we.Item1) + "\n";
+                    result = result + log(camera.Item2 + ": " + camera.Item1) + "\n";
                 }
                 return result;
             }
             else
             {
                 var result = "=========== Results: ==========" + "\n";
-                foreach (Pair<String, string> we in cameras)
+                foreach (Pair<String, string> camera in cameras)
                 {
-                    result = result + we.Item2 + ": " + we.Item1 + "\n";
+                    result = result + camera.Item2 + ": " + camera.Item1 + "\n";
                 }
                 return result;
             }
